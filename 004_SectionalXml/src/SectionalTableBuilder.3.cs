@@ -1,0 +1,128 @@
+using System.Data;
+using System.Xml;
+using System.Windows.Forms;
+using CyUtil;
+using FenviVan.MelvaTix;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinTabControl;
+
+namespace SectionalXml
+{
+	/// <summary>
+	/// Tablas Seccionales
+	/// </summary>
+	internal partial class SectionalTableBuilder
+	{
+		//-------------------------------------------------------------------------
+		//	1.0		Series GL
+		//-------------------------------------------------------------------------
+		private void BuildGlTable()
+		{
+			System.Xml.XmlNode dTable = document.CreateElement("Table");
+
+			SetAttrTable(dTable, "series"	, "GL");
+			SetAttrTable(dTable, "title"	, ResourceHelper.GetString("strSectional_GL"));					// Tablas Seccionales de la Serie GL
+
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			parentNode.AppendChild(dTable);
+		}
+		//-------------------------------------------------------------------------
+		//	2.0		Series UGL
+		//-------------------------------------------------------------------------
+		private void BuildUglTable()
+		{
+			System.Xml.XmlNode dTable = document.CreateElement("Table");
+
+			SetAttrTable(dTable, "series"	, "UGL");
+			SetAttrTable(dTable, "title"	, ResourceHelper.GetString("strSectional_UGL"));	// Tablas Seccionales de la Serie UGL
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			SetAttr(dTable, "");
+			parentNode.AppendChild(dTable);
+		}
+	}
+}
