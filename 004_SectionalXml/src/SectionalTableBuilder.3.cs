@@ -1,10 +1,7 @@
 using System.Data;
 using System.Xml;
 using System.Windows.Forms;
-using CyUtil;
 using FenviVan.MelvaTix;
-using Infragistics.Win;
-using Infragistics.Win.UltraWinTabControl;
 
 namespace SectionalXml
 {

@@ -7,9 +7,6 @@ namespace SectionalXml
 {
     internal partial class SectionalTableBuilder
     {
-        private XmlDocument document;
-        private System.Xml.XmlNode parentNode;
-        
         private void BuildTable()
         {
             XmlNode table = document.CreateElement("Table");

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Windows.Forms;
 using System.Xml;
-using BatiMatik.BatiAEC;
+using FenviVan.MelvaTix;
 
 namespace SectionalXml
 {
