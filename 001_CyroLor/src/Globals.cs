@@ -8,10 +8,7 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Xml;
 using Brivelin.CyMath;
-using Brivelin.CyVisu.OpenGL;
 using Brivelin.CyVisu.Public;
-using Brivelin.CyVisu.Event.CyOperaEdit;
-using CyroLor.Dialog;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyUtil;
 using System.Collections.Generic;
@@ -132,7 +129,7 @@ namespace CyroLor
         /// <param name="text">The string-value, which should be parsed.</param>
         /// <param name="defValue">Value, which should be returned on Exception because of invalid converting.</param>
         /// <returns>node.InnerText converted to TValue, if conversion was successful, or defValue if not.</returns>
-        public static TValue ConvertSavely<TValue>(string text, TValue defValue)
+        public static TValue ConvertSavely<TValue>(string text, TValue defValue = default(TValue))
         {
             object retValue = null;
 

@@ -403,7 +403,7 @@ namespace CyroLor
 		}
 
 
-		public bool AddObject(ObjType nType, bool newObj, string objectName)
+		public bool AddObject(ObjType nType, bool newObj = true, string objectName = null)
 		{
 			if (objectName != null)
 			{
@@ -2506,7 +2506,7 @@ namespace CyroLor
 
 		public bool SaveProject()
 		{
-			this.Project.Save();
+			this.Project.saveAll();
 			if (MarkedObjects.Count > 0)
 			{
 				SetCurObj(((SceneObject)MarkedObjects[0]).ObjId);
@@ -2524,7 +2524,7 @@ namespace CyroLor
 			try
 			{
 				NewProject();
-				this.Project.Load(sFilename);
+				this.Project.loadAll(sFilename);
 				SetCurObj(this.Project.BaseArea.ObjId);
 				RefreshView(true);
 			}
@@ -2694,13 +2694,13 @@ namespace CyroLor
 						{
 							dragMat = false;
 							MakeUndo(UndoType.ChangeMaterial, curDragFile, curObject, 1);
-							ceiling.ChangeMaterial(curDragFile);
+							ceiling.SetMaterial(curDragFile);
 						}
 						else
 						{
 							dragTexture = false;
 							MakeUndo(UndoType.ChangeTexture, curDragFile, ceiling, 1);
-							ceiling.ChangeTexture(curDragFile);
+							ceiling.SetTexture(curDragFile);
 						}
 						return;
 					}

@@ -528,7 +528,7 @@ namespace CyroLor
             catch (Exception x)
             {
                 if (Globals.IsDebug)
-                    Globals.D9(@"return new PreviewObject(theWall), Message: " + x.Message);
+                    Globals.ShowMessage(@"return new PreviewObject(theWall), Message: " + x.Message);
             }
             return _Solid;
         }
@@ -541,18 +541,18 @@ namespace CyroLor
             // The materials must be set before the faces are built, because SetBlockVertices reads
             // _knifeMaterials.
             SetSingleMaterial1(wall.MaterialPaths, wall.TexturePaths);
-            SetBlockVerticesAll(wall.WallPoly.Ei(true), wall.Name, false, wall.WallPoly.UpperPolys);
+            SetBlockVerticesAll(wall.WallPoly.GetContourPolys(true), wall.Name, false, wall.WallPoly.UpperPolys);
             _Solid.Name = wall.Name;
             _preview.Redraw();
             _preview.CurrentObject = _Solid;
 
-            var point0 = wall.WallPoly.Ei(true)[0][0];
+            var point0 = wall.WallPoly.GetContourPolys(true)[0][0];
             wall.SetPosition(point0.x, point0.y, point0.z);
             wall.Surfaces = 12;
             _lastActiveWallIndex = _currentSurface;
             _walls[_currentSurface++] = wall;
             wall.SceneObj = _Solid;
-            wall.E6();
+            wall.ApplyCachedMaterials();
 
             // The solid is attached only when the story exists and does not already hold it, so
             // repeated calls never add it twice.
@@ -660,7 +660,7 @@ namespace CyroLor
         {
             // Ei(true) supplies the contour list. Its first contour's first point becomes the wall
             // position.
-            List<ContourPoly> holesList = poly.Ei(true);
+            List<ContourPoly> holesList = poly.GetContourPolys(true);
             SetBlockVerticesAll(holesList, wallName, isSingleObject, poly.UpperPolys);
 
             Vector3 point0 = holesList[0][0];

@@ -1,4 +1,3 @@
-using Brivelin.CyGUI;
 using Brivelin.CyVisu.Public;
 using System.Collections;
 namespace CyroLor

@@ -1,4 +1,3 @@
-using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using System.Collections.Generic;
 using System.Windows.Forms;

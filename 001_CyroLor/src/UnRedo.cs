@@ -161,7 +161,7 @@ namespace CyroLor
                         if (UndoObj.GetType() == typeof(SceneWindow))
                         {
                             _window.Delete(false, false);
-                            _manager.UpdateAmount(_window, false);
+                            _manager.DragDrop(_window, false);
                         }
                         else
                         {
@@ -173,7 +173,7 @@ namespace CyroLor
                         if (UndoObj.GetType() == typeof(SceneWindow))
                         {
                             _window.Insert();
-                            _manager.UpdateAmount(_window, false);
+                            _manager.DragDrop(_window, false);
                         }
                         else
                         {
@@ -281,7 +281,7 @@ namespace CyroLor
                     if (UndoObj.GetType() == typeof(SceneWindow))
                     {
                         _window.Insert();
-                        _manager.UpdateAmount(_window, true);
+                        _manager.DragDrop(_window, true);
                     }
                     else
                     {
@@ -293,7 +293,7 @@ namespace CyroLor
                     if (UndoObj.GetType() == typeof(SceneWindow))
                     {
                         _window.Delete(false, false);
-                        _manager.UpdateAmount(_window, false);
+                        _manager.DragDrop(_window, false);
                     }
                     else
                     {
@@ -482,7 +482,7 @@ namespace CyroLor
             vec = curPos - vec;
             _window.OuterPoly.Translate(vec);
             _window.InnerPoly.Translate(vec);
-            _manager.UpdateAmount(_window, false);
+            _manager.DragDrop(_window, false);
         }
 
         /// <summary>
@@ -670,7 +670,7 @@ namespace CyroLor
         private void coUpdateAmount()
         {
             _window.SetDimensions();
-            _manager.UpdateAmount(_window, false);
+            _manager.DragDrop(_window, false);
         }
 
         /// <summary>

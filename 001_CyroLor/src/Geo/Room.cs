@@ -1,8 +1,4 @@
 using System;
-using Brivelin.CyMath;
-using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Util;
 
 using CyroLor.Project;
 using CyroLor.SceneObjects;
@@ -11,7 +7,9 @@ namespace CyroLor.Geo
 {
 	public enum Direction {
 		Left = 0,
-		Right = 1
+		Right = 1,
+		Down = Left,
+		Backward = Left
 	}
 	
 	internal enum WallSide {

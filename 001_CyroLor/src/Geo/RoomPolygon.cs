@@ -4,6 +4,7 @@ using CyroLor.SceneObjects;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
+using WallLine = CyGeometry.Line;
 
 namespace CyroLor.Geo
 {
@@ -188,10 +189,10 @@ namespace CyroLor.Geo
                   {
                      contourPoly[contourPoly.Count - 1].Points.Add(new Vector3(polygones[i][z]));
                   }
-                  // This copy is shrunk by DW(-0.005) and then thrown away; contourPoly is left
+                  // This copy is shrunk by modifyDepth(-0.005) and then thrown away; contourPoly is left
                   // unchanged.
                   ContourPoly c = new ContourPoly(contourPoly[contourPoly.Count - 1].Points);
-                  c.DW(-0.005);
+                  c.modifyDepth(-0.005);
                   break;
                }
             }
@@ -277,12 +278,12 @@ namespace CyroLor.Geo
       Vector2 GetIntersectedPoint(WallLine line1, WallLine line2)
       {
 
-         Vector2 raino = line1.Dp(_depth);
+         Vector2 raino = line1.calcPoint(_depth);
          Vector2 p1 = new Vector2(line1.p1.x + raino.x, line1.p1.y + raino.y);
          Vector2 p2 = new Vector2(line1.p2.x + raino.x, line1.p2.y + raino.y);
          WallLine wl1StraitLine = new WallLine(p1, p2, false);
 
-         raino = line2.Dp(_depth);
+         raino = line2.calcPoint(_depth);
          Vector2 p3 = new Vector2(line2.p1.x + raino.x, line2.p1.y + raino.y);
          Vector2 p4 = new Vector2(line2.p2.x + raino.x, line2.p2.y + raino.y);
          WallLine wl2StraitLine = new WallLine(p3, p4, false);

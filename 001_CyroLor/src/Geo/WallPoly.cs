@@ -4,8 +4,9 @@ using System.Runtime.CompilerServices;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Util;
+using static Brivelin.CyMath.Util;
 using Brivelin.CyMath;
+using WallLine = CyGeometry.Line;
 
 namespace CyroLor.Geo
 {
@@ -180,7 +181,8 @@ namespace CyroLor.Geo
 		
 		internal Vector3 GetSize () {
 			// Null when there is no inner outline. Along the wall the size is taken from the inner
-			// face, and across it from the distance between the two faces' first points.
+			// face, across it from the distance between the two faces' first points, and the height
+			// from its lowest and highest points.
 			if (innerPoly == null)
 				return null;
 
@@ -193,7 +195,7 @@ namespace CyroLor.Geo
 				s.x = Util.Abs (innerPoly[0][0] - outerPoly[0][0]);
 				s.y = GetPolySize (innerPoly, 1);
 			}
-			s.z = GetPolySize (innerPoly, 2);
+			s.z = innerPoly.GetPointMax (Util.AxisType.z).z - innerPoly.GetPointMin (Util.AxisType.z).z;
 			
 			return s;
 		}

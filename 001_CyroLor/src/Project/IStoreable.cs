@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using Brivelin.CyGUI.Controls.Rendervisual.Camera;
 using CyroLor;
-using CyroLor.Editor;
 using CyroLor.Project;
 using CyroLor.Geo;
 using CyroLor.SceneObjects;

@@ -34,7 +34,7 @@ namespace CyroLor.Project
 		readonly BrivelinPreview pv;//Vorschaufenster
 		Color _sceneBackgroundColor = Color.FromArgb(0, 255, 255, 255);
 		Color _grundflaechenColor = Color.FromArgb(0, 7, 9, 70);
-		readonly f.h _roof;
+		readonly Chassis _roof;
 		SceneObject _baseArea;//Aktuelle Grundfläche, siehe SceneBaseArea
 		Customers _customer;
 		double _wallAlpha;
@@ -306,12 +306,12 @@ namespace CyroLor.Project
 			for(int bmpPos = 0; bmpPos < _bitmaps.Length; bmpPos++) {
 				// Every one of the three bitmap slots is written, so each slot must hold an object
 				// before saving, or this line throws.
-				_bitmaps[bmpPos].D3(_xmlAll);
+				_bitmaps[bmpPos].WriteData(_xmlAll);
 				_xmlAll.FinishDataSection("BITMAP");
 			}
 			_xmlAll.FinishDataSection("BITMAPS");
 
-			_customer.D3(_xmlAll);
+			_customer.WriteProjectData(_xmlAll);
 			_xmlAll.FinishDataSection("CUSTOMER");
 
 			if(_groups.Count == 0) {
@@ -503,7 +503,7 @@ namespace CyroLor.Project
 				}
 
 				_manager.ChangeWallVisibility(_wallAlpha);
-				_manager.Dk(_baseArea.SceneObj.Visible);
+				_manager.DisableAllMove(_baseArea.SceneObj.Visible);
 
 				loadAllMeasures(_xmlAll.MeasureData);
 				loadAllBitmaps(_xmlAll.BitmapData);
@@ -518,7 +518,7 @@ namespace CyroLor.Project
 					for(int i = 0; i < _missingObjects.Count; i++) {
 						s2 += _missingObjects[i] + "\n";
 					}
-					Globals.D9(ResourceHelper.GetString("strMissingObjects") + "\n" + s2);
+					Globals.ShowMessage(ResourceHelper.GetString("strMissingObjects") + "\n" + s2);
 				}
 				//Zuletzt geladene Projekte ändern
 				if((_manager.Config.LastFiles.Count == 0) || (_manager.Config.LastFiles[0] != fileName)) {
@@ -609,7 +609,7 @@ namespace CyroLor.Project
 				}
 
 				for(int i = 0; i < _story.Ceilings.Count; i++) {
-					_story.Ceilings[i] = _manager.RoomData.CreateCeiling(_story.Ceilings[i].E3(), _story.Ceilings[i].MaterialName, _story.Ceilings[i].TextureName);
+					_story.Ceilings[i] = _manager.RoomData.CreateCeiling(_story.Ceilings[i].GetPoints(), _story.Ceilings[i].MaterialName, _story.Ceilings[i].TextureName);
 					_manager.CurObject = _story.Ceilings[i];
 					_manager.AddObject(ObjType.Ceiling);
 				}
@@ -671,9 +671,9 @@ namespace CyroLor.Project
 					int sceneSecondId = Globals.ConvertSavely(r.SelectSingleNode("ObjId2"), -1);
 
 					SceneObject backupCurObj = _currentObject;
-					fm.DM(sceneFirstId);
+					fm.SetCurObj(sceneFirstId);
 					SceneObject node1 = _currentObject;
-					fm.DM(sceneSecondId);
+					fm.SetCurObj(sceneSecondId);
 					SceneObject node2 = _currentObject;
 					_currentObject = backupCurObj;
 
@@ -735,9 +735,9 @@ namespace CyroLor.Project
 						}
 					}
 					
-					_manager.DM(newfromId);
+					_manager.SetCurObj(newfromId);
 					SceneObject node1 = _manager.CurObject;
-					_manager.DM(newtoId);
+					_manager.SetCurObj(newtoId);
 					SceneObject node2 = _manager.CurObject;
 					_currentObject = backupCurObj;
 
@@ -766,7 +766,7 @@ namespace CyroLor.Project
 		void loadCeiling(string daten) {
 			SceneCeiling fl = new SceneCeiling(daten);
 
-			_story.Ceilings.Add(_manager.RoomData.CreateCeiling(fl.E3(), fl.MaterialName, fl.TextureName));
+			_story.Ceilings.Add(_manager.RoomData.CreateCeiling(fl.GetPoints(), fl.MaterialName, fl.TextureName));
 			_manager.AddObject(ObjType.Ceiling);
 			if(LoadingProgress != null) {
 				LoadingProgress.Invoke(this, null);
@@ -831,7 +831,7 @@ namespace CyroLor.Project
 
 		private void noObjectValid() {
 			if(Globals.IsDebug) {
-				Globals.D9(ResourceHelper.GetString("strNoValidObject"));
+				Globals.ShowMessage(ResourceHelper.GetString("strNoValidObject"));
 			}
 		}
 
@@ -964,14 +964,14 @@ namespace CyroLor.Project
 									string err = (Globals.IsDebug)
 											 ? "msgLoadWinError\n" + ex.Message
 											 : ResourceHelper.GetString("msgLoadWinError") + "\n" + ResourceHelper.GetString("rsWinLoadError") + "\n";
-									Globals.D9(err);
+									Globals.ShowMessage(err);
 								}
 							}
 
 
 						} catch(Exception ex) {
 							if(Globals.IsDebug) {
-								Globals.D9("Fehler beim Laden einer Wand:\n\n" + ex.Message);
+								Globals.ShowMessage("Fehler beim Laden einer Wand:\n\n" + ex.Message);
 
 							}
 						}
@@ -981,7 +981,7 @@ namespace CyroLor.Project
 					}
 				}
 				if(value.Count > 0 && !_xmlAll.Import) {
-					fm.Dj();
+					fm.SetProjectDimensions();
 				}
 
 				_story = fm.RoomData.Story;
@@ -993,7 +993,7 @@ namespace CyroLor.Project
 				}
 			} catch(Exception ex) {
 				if(Globals.IsDebug) {
-					Globals.D9("Error while loading walls:\n\n" + ex.Message);
+					Globals.ShowMessage("Error while loading walls:\n\n" + ex.Message);
 				}
 			}
 		}

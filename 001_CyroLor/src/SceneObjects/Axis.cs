@@ -1,6 +1,4 @@
 using CyroLor.Project;
-using Brivelin.CyVisu;
-using Brivelin.CyVisu.Scene;
 
 namespace CyroLor.SceneObjects
 {

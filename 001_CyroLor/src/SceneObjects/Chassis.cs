@@ -1,8 +1,5 @@
 using System;
-using Brivelin.CyMath;
 using Brivelin.Preview;
-using Brivelin.CyVisu.Public;
-using Brivelin.Converter;
 using CyroLor;
 using CyroLor.Project;
 

@@ -310,7 +310,7 @@ namespace CyroLor.SceneObjects
                  v.x -= Size[0] / 2;
            }
 
-           Move(v.x, v.y, 0);
+           Move(v.x, v.y, 0, false);
 
            Preview.Redraw();
 

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;

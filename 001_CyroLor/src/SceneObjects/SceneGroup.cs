@@ -1,7 +1,6 @@
 using System;
 using Brivelin.Preview;
 using Brivelin.CyMath;
-using Brivelin.CyVisu.Public;
 using CyroLor;
 using CyroLor.Project;
 using System.Collections.Generic;

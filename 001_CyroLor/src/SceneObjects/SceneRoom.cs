@@ -1,6 +1,4 @@
 using System;
-using Brivelin.CyMath;
-using Brivelin.Preview;
 using CyroLor.Project;
 using System.Collections.Generic;
 using CyroLor.SceneObjects;
@@ -98,7 +96,7 @@ namespace CyroLor.SceneObjects
         /// <returns></returns>
         public string ReadData(string dataArray)
         {
-            List<string> roomComponents = ProjectData.GetSections(dataArray, "ROOMFLOOR");
+            List<string> roomComponents = ProjectData.ExtractData(dataArray, "ROOMFLOOR");
 
             // Index 0 must exist in the list; an empty text or one starting with "Empty" leaves
             // the room without a floor.

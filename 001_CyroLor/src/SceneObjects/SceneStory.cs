@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Brivelin.CyMath;
-using Brivelin.Preview;
 using CyroLor.Project;
 using Brivelin.CyVisu.Public;
 using CyroLor.SceneObjects;
@@ -216,9 +214,9 @@ namespace CyroLor.SceneObjects
         {
             f_Rooms = new List<SceneRoom>();
 
-            List<string> storyComponents = ProjectData.GetSections(dataArray, "STORYROOMS");
+            List<string> storyComponents = ProjectData.ExtractData(dataArray, "STORYROOMS");
             
-            List<string> rooms = ProjectData.GetSections(storyComponents[0], "STORYROOM");
+            List<string> rooms = ProjectData.ExtractData(storyComponents[0], "STORYROOM");
 
             // Reading rooms
             foreach (string r in rooms)
@@ -232,9 +230,9 @@ namespace CyroLor.SceneObjects
             // With no data after the rooms, the ceilings list stays empty and the height stays 0.
             if (storyComponents.Count > 1)
             {
-                List<string> secondPart = ProjectData.GetSections(storyComponents[1], "STORYCEILINGS");
+                List<string> secondPart = ProjectData.ExtractData(storyComponents[1], "STORYCEILINGS");
                 // Reading ceilings
-                List<string> ceilings = ProjectData.GetSections(secondPart[0], "STORYCEILING");
+                List<string> ceilings = ProjectData.ExtractData(secondPart[0], "STORYCEILING");
 
                 foreach (string c in ceilings)
                 {
@@ -243,7 +241,7 @@ namespace CyroLor.SceneObjects
                 }
 
                 // Reading y.e. story height
-                List<string> opt = ProjectData.GetSections(secondPart[1], "STORYDATA");
+                List<string> opt = ProjectData.ExtractData(secondPart[1], "STORYDATA");
 
                 string[] optArray = opt[0].Split(';');
 

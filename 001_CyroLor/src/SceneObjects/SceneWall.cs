@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyGUI;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 using CyroLor.Geo;
@@ -272,7 +271,7 @@ namespace CyroLor.SceneObjects
 		{
 			// WriteData needs a wall poly; Ei(false) is expected to give the outer contour at
 			// index 0 and the inner one at index 1.
-			ContourPoly cp = wallPoly.Ei(false)[0];
+			ContourPoly cp = wallPoly.GetContourPolys(false)[0];
 			for (int i = 0; i < cp.PointCount; i++)
 			{
 				Vector3 v = cp.Points[i];
@@ -285,7 +284,7 @@ namespace CyroLor.SceneObjects
 			// keep the text after it.
 			projectData.FinishDataSection(";POINTS");
 
-			ContourPoly cpInner = wallPoly.Ei(false)[1];
+			ContourPoly cpInner = wallPoly.GetContourPolys(false)[1];
 			for (int i = 0; i < cpInner.PointCount; i++)
 			{
 				Vector3 v = cpInner.Points[i];
@@ -918,7 +917,7 @@ namespace CyroLor.SceneObjects
 		/// <param name="wallpolys"> new wall poly to use for wall. </param>		
 		public void SetPolys(WallPoly wallpolys)
 		{
-			size = wallpolys.EJ();
+			size = wallpolys.GetSize();
 			wallPoly = wallpolys;
 			// Depth is stored as a magnitude even when the poly carries a negative depth.
 			depth = Util.Abs(wallpolys.Depth);

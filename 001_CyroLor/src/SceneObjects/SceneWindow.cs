@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Xml;
 using Brivelin.Preview;
 using CyroLor.Geo;
-using CyroLor.Plans;
 using CyroLor.Project;
 using Brivelin.CyMath;
 using System.IO;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.Platform;
 
 namespace CyroLor.SceneObjects {
     

@@ -1,8 +1,3 @@
-using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Geo2D;
-using Brivelin.CyMath.Util;
-using Brivelin.CyMath;
 
 namespace CyroLor.SceneObjects
 {
