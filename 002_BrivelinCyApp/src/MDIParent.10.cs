@@ -5,13 +5,11 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using Infragistics.Shared;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinEditors;
 
 using Brivelin.CyUtil;
 using Brivelin.CyUtil.Data;

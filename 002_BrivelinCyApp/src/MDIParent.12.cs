@@ -14,7 +14,6 @@ using Brivelin.CyCore;
 using Brivelin.CyVisu.OpenGL;
 
 using Infragistics.Win;
-using Infragistics.Win.UltraWinMdiTabbedDocument;
 
 namespace Brivelin.CyApp
 {

@@ -16,6 +16,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinDock;
+using Application = Brivelin.CyCore.Application;
 #endregion Using directives
 
 namespace Brivelin.CyApp

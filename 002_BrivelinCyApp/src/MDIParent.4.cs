@@ -14,7 +14,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinEditors;
 using CyAppGUI=Brivelin.CyGUI;
 using Brivelin.CyCore.Geometry;
 

@@ -15,9 +15,9 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using Appearance = Infragistics.Win.Appearance;
+using ToolClickEventHandler = Brivelin.CyCore.PlugIn.ToolClickEventHandler;
 
 using Brivelin.CyCore;
-using Brivelin.CyCore.Application;
 using Brivelin.Cy3DLibrary;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.CyCore.Serialization;

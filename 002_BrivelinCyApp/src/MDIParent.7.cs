@@ -14,7 +14,6 @@ namespace Brivelin.CyApp
     using Brivelin.CyDocMan.Forms;
     using Brivelin.CyUtil;
     using Brivelin.CyVisu;
-    using Infragistics.Shared;
     using Infragistics.Win;
     using Infragistics.Win.UltraWinStatusBar;
     using Infragistics.Win.UltraWinTabbedMdi;

@@ -27,7 +27,6 @@ using Brivelin.CyUtil;
 using Brivelin.CyMath;
 using Brivelin.CyVisu.Public;
 
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinDock;
