@@ -34,7 +34,7 @@ namespace CyroLor
             if (file == null)
                 return;
 
-            string[] split=file.Split('\\');
+            string[] split=file.Split('\\', '/');
             string rpl =file.Replace(mManager.Paths[0], "");
             string PureFilename = split[split.Length - 1];
             for (int i = 0; i < mDataCount; i++)

@@ -379,8 +379,8 @@ namespace CyroLor
             {
                 // Falls back to the template CSV two folder levels above the executable.
                 path = Path.GetDirectoryName(Path.GetDirectoryName(Application.ExecutablePath));
-                if (File.Exists(Path.Combine(path, @"Templates\en-GB\Data.csv")))
-                    path = Path.Combine(path, @"Templates\en-GB\Data.csv");
+                if (File.Exists(Path.Combine(path, "Templates", "en-GB", "Data.csv")))
+                    path = Path.Combine(path, "Templates", "en-GB", "Data.csv");
             }
 
             //If no file was found, return 0

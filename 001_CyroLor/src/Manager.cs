@@ -184,7 +184,7 @@ namespace CyroLor
 					dims[i] = 0.0d;
 				}
 				//addBaseObject
-				string filename = config.InstallDir + @"\base\flaeche.cyg";
+				string filename = Path.Combine(config.InstallDir, "base", "flaeche.cyg");
 				AddObject(ObjType.BaseArea, true, filename);
 
 
@@ -194,7 +194,7 @@ namespace CyroLor
 				this.Project.BaseArea.SceneObj.GetChild(0).Material = newMat;
 				this.Project.BaseArea.ChangeTexture(
 					this.Project.BaseArea.SceneObj.GetChild(0),
-					config.InstallDir + @"\Logos\Flaeche.png");
+					Path.Combine(config.InstallDir, "Logos", "Flaeche.png"));
 
 				double xFactor = this.Project.BaseX / this.Project.BaseArea.SceneObj.GetWorldExtends().x;
 				double yFactor = this.Project.BaseY / this.Project.BaseArea.SceneObj.GetWorldExtends().y;
@@ -202,7 +202,7 @@ namespace CyroLor
 				this.Project.BaseArea.ScaleObject(xFactor, yFactor, 1.0);
 
 				//addCross
-				AddObject(ObjType.Cross, true, config.InstallDir + @"\\base\fadenkreuz.cyg");
+				AddObject(ObjType.Cross, true, Path.Combine(config.InstallDir, "base", "fadenkreuz.cyg"));
 
 				// remove measurements
 				int count = p.MeasurementCount;
@@ -466,7 +466,7 @@ namespace CyroLor
 							curFitment = ConvFit(this.Project.Fitments.Count - 1);
 							curFitment.SetExtend();
 							curFitment.SetPosition();
-							curFitment.Url = config.InstallDir + @"\base\flaeche.cyg";
+							curFitment.Url = Path.Combine(config.InstallDir, "base", "flaeche.cyg");
 							curFitment.Selectable = false;
 							curFitment.ArtName = ResourceHelper.GetString("strBaseArea");
 							curFitment.DisableSnapping();
@@ -2521,17 +2521,18 @@ namespace CyroLor
 
 		public void LoadProject(string sFilename)
 		{
+			bool loaded = false;
 			try
 			{
 				NewProject();
-				this.Project.loadAll(sFilename);
+				loaded = this.Project.loadAll(sFilename);
 				SetCurObj(this.Project.BaseArea.ObjId);
 				RefreshView(true);
 			}
 			finally
 			{
-				// This runs on success and on failure alike and always reports Failure.
-				LoadingFinished(this, new LoadingFinishedEventArgs(LoadingFinishState.Failure, ResourceHelper.GetString("rsProjectLoaded")));
+				// This runs on success and on failure alike and reports which it was.
+				LoadingFinished(this, new LoadingFinishedEventArgs(loaded ? LoadingFinishState.Ok : LoadingFinishState.Failure, ResourceHelper.GetString("rsProjectLoaded")));
 			}
 		}
 
@@ -3953,12 +3954,12 @@ namespace CyroLor
 			try
 			{
 				//baseArea
-				string tempPath = config.InstallDir + @"\base\flaeche.cyg";
+				string tempPath = Path.Combine(config.InstallDir, "base", "flaeche.cyg");
 				AddObject(ObjType.BaseArea, true, tempPath);
 				IMaterial newMat = RoomCreator.BaseMaterial(p.CreateMaterial());
 				this.Project.BaseArea.SceneObj.GetChild(0).Material = newMat;
 				this.Project.BaseArea.SceneObj.GetChild(0).Material.BaseTexture =
-					p.LoadTexture(config.InstallDir + @"\Logos\Flaeche.png");
+					p.LoadTexture(Path.Combine(config.InstallDir, "Logos", "Flaeche.png"));
 			}
 			catch
 			{
@@ -3973,7 +3974,7 @@ namespace CyroLor
 			}
 
 			//cross
-			AddObject(ObjType.Cross, true, config.InstallDir + @"\\base\fadenkreuz.cyg");
+			AddObject(ObjType.Cross, true, Path.Combine(config.InstallDir, "base", "fadenkreuz.cyg"));
 			SetCurObj(0);
 			p.ShowAll();
 		}

@@ -936,7 +936,7 @@ namespace CyroLor
         {
             // Path lookup order: Textures under the root, then path[0] as given, then path[1],
             // otherwise defaultPath. Any exception also gives defaultPath.
-            string str = _rootPath + @"\Textures\" + path[0];
+            string str = Path.Combine(_rootPath, "Textures", path[0]);
             try
             {
                 if (!File.Exists(str))

@@ -203,11 +203,11 @@ namespace CyroLor.Project
             return false;
 
          
-         StreamReader fir = new StreamReader(file, Encoding.Default);
-         string x = fir.ReadToEnd();
-         // Removes 16 characters, which match the 16 GUID bytes only if each byte decodes to one
-         // character in Encoding.Default.
-         _dataArray = x.Remove(0, 16);
+         // The text after the 16 GUID bytes is read in the UTF-8 it was written in.
+         FileStream text = File.OpenRead(file);
+         text.Seek(16, SeekOrigin.Begin);
+         StreamReader fir = new StreamReader(text, Encoding.UTF8);
+         _dataArray = fir.ReadToEnd();
          fir.Close();
 
          ExtractProjectData();
@@ -301,8 +301,7 @@ namespace CyroLor.Project
 
       #region Data Arrays schreiben
       /// <summary>
-      /// Writes the 16 GUID bytes, then the text in the writer's default UTF-8, while LoadData
-      /// reads Encoding.Default.
+      /// Writes the 16 GUID bytes, then the text in the writer's default UTF-8.
       /// </summary>
       public void WriteData(string file)
       {

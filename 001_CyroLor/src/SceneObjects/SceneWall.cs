@@ -381,7 +381,7 @@ namespace CyroLor.SceneObjects
 			// The wall poly is built only when inner points were read, so data in the older layout
 			// leaves wallPoly null and WallAxis at x.
 			if (innerPoly.PointCount > 0)
-				wallPoly = new WallPoly(outerPoly, innerPoly, depth, this.rotation);
+				WallPoly = new WallPoly(outerPoly, innerPoly, depth, this.rotation);
 
 			texturePaths = new string[2][];
 			texturePaths[0] = new string[2];
