@@ -1,9 +1,11 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Windows.Forms;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 using CyroLor;
 using CyroLor.SceneObjects;
@@ -87,6 +89,11 @@ namespace Tests
             Assert.Equal(6, baseArea.SceneObj.GetWorldExtends().x, 6);
             Assert.Equal(4, baseArea.SceneObj.GetWorldExtends().y, 6);
             Assert.Equal(Path.Combine(CyroLorHost.InstallDir, "Logos", "Flaeche.png"), baseArea.SceneObj.GetChild(0).Material.BaseTexture.Name);
+            Assert.Equal(2, manager.Project.AllObjects.Count);
+            Assert.Same(manager.Cross, manager.Project.AllObjects[1]);
+
+            manager.InitProject();
+            Assert.NotSame(baseArea, manager.Project.BaseArea);
             Assert.Equal(2, manager.Project.AllObjects.Count);
             Assert.Same(manager.Cross, manager.Project.AllObjects[1]);
         }
@@ -272,6 +279,88 @@ namespace Tests
             Assert.False(reread.LoadFailed);
             Assert.Equal("cm", reread.GetRootNodeContent("Unit"));
             Assert.Equal("a.cyr", reread.GetSubNode("Recent", "File"));
+        }
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void OptionsOkPutsTheChoicesIntoTheSettingsAndCancelLeavesThem()
+        {
+            Configuration config = CyroLorHost.NewConfiguration();
+            using (var dialog = new Optionen(config))
+            {
+                dialog.Show();
+                Find<RadioButton>(dialog, "rbMassCm").Checked = true;
+                Find<NumericUpDown>(dialog, "nmPlanungslaenge").Value = 700;
+                Find<CheckBox>(dialog, "cbEdges").Checked = true;
+                Find<CheckBox>(dialog, "cbPoints").Checked = false;
+                Find<RadioButton>(dialog, "rbRaytraceMedium").Checked = true;
+                Find<CheckBox>(dialog, "cbCross").Checked = true;
+                Find<TextBox>(dialog, "txtCatPath").Text = "/catalogue";
+                ((Button)dialog.AcceptButton).PerformClick();
+            }
+            Assert.Equal("cm", config.MeasureUnit);
+            Assert.Equal(7, config.DefaultBaseX, 6);
+            Assert.Equal(4, config.DefaultBaseY, 6);
+            Assert.Equal(SnapFlags.Grid | SnapFlags.Edges, config.SnapFlag);
+            Assert.Equal(AntialiasMode.Medium, config.RtQuality);
+            Assert.True(config.CrossVisible);
+            Assert.Equal("/catalogue", config.CatalogPath);
+
+            using (var dialog = new Optionen(config))
+            {
+                dialog.Show();
+                Find<RadioButton>(dialog, "rBMassMM").Checked = true;
+                Find<CheckBox>(dialog, "cbCross").Checked = false;
+                ((Button)dialog.CancelButton).PerformClick();
+            }
+            Assert.Equal("cm", config.MeasureUnit);
+            Assert.True(config.CrossVisible);
+        }
+
+        [Fact]
+        public void ShortcutListShowsItsRows()
+        {
+            using (var dialog = new ShortKeys())
+            {
+                dialog.Show();
+                ListView list = Find<ListView>(dialog, "listView1");
+                Assert.Equal(19, list.Items.Count);
+                Assert.Equal(2, list.Items[0].SubItems.Count);
+            }
+        }
+
+        [Fact]
+        public void UndoHistoryListSelectsUpToTheClickedRowAndRaisesItsButton()
+        {
+            using (var form = new Form())
+            {
+                var history = new UnRedoListBox();
+                form.Controls.Add(history);
+                form.Show();
+                history.AddItem("move");
+                history.AddItem("rotate");
+                history.AddItem("delete");
+                history.InsertItem(0, "insert");
+                history.DeleteItem(2);
+                Assert.Equal(new[] { "insert", "move", "delete" }, history.Items.Cast<string>());
+
+                int clicks = 0;
+                history.Button_Click += delegate { clicks++; };
+                history.SelectedIndex = 1;
+                ListBox list = Find<ListBox>(history, "listBox");
+                Assert.Equal(new[] { 0, 1 }, list.SelectedIndices.Cast<int>());
+                Button button = Find<Button>(history, "button");
+                Assert.True(button.Enabled);
+                button.PerformClick();
+                Assert.Equal(1, clicks);
+                Assert.False(button.Enabled);
+
+                history.Clear();
+                Assert.Empty(history.Items);
+            }
         }
     }
 }
