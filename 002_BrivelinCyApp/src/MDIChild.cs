@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyUtil;
 
 namespace Brivelin.CyApp
 {

@@ -5,20 +5,15 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 
 using Brivelin.CyUtil;
-using Brivelin.CyUtil.Data;
 using Brivelin.CyUtil.Configuration;
 using Brivelin.CyUtil.IO;
-using Brivelin.CyUtil.Log4Net.Appender;
-using Brivelin.CyUtil.Timing;
 using Brivelin.CyUtil.Update;
-using Brivelin.CyUtil.Windows.Forms;
 using Brivelin.CyUtil.Win32;
 
 using Brivelin.CyGUI;
@@ -28,23 +23,11 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Licensing;
 
-using Brivelin.CyDocMan;
-using Brivelin.CyDocMan.Configuration;
-using Brivelin.CyDocMan.IO;
-using Brivelin.CyDocMan.IO.Xml;
 
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.Data;
-using Brivelin.CyVisu.PlugIns;
-using Brivelin.CyVisu.Reporting;
-using Brivelin.CyVisu.Reporting.Airfoils;
-using Brivelin.CyVisu.Reporting.Prompts;
 
-using Brivelin.CyVisu.WireCut.Toolroutines;
 
-using Brivelin.Windows.Forms;
 
-using Dalmeto.CyMath;
 
 using Application = Brivelin.CyCore.Application;
 

@@ -4,16 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Brivelin.CyDocMan;
-using Brivelin.CyCore.Trace;
-using Brivelin.CyCore.Utils;
-using Brivelin.CyCore.ExportImport;
-using Brivelin.CyCore.Plugins;
-using Brivelin.CyCore.Objects;
-using Brivelin.CyCore.CodeDOM.ScriptProperties;
 using Brivelin.CyCore;
-using Brivelin.CyVisu.OpenGL;
 
-using Infragistics.Win;
 
 namespace Brivelin.CyApp
 {

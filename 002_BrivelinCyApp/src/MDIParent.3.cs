@@ -8,13 +8,10 @@ using System.Windows.Forms;
 using Brivelin.CyUtil;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Visualization;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.IO;
 using Brivelin.CyCore.PlugIn;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinDock;
 using Application = Brivelin.CyCore.Application;
 #endregion Using directives

@@ -4,18 +4,10 @@ using System.Windows.Forms;
 using Brivelin.CyUtil;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Rendering;
 using Brivelin.CyCore.PlugIn;
-using Brivelin.CyCore.Reporting;
-using Brivelin.CyGUI;
-using Font = Brivelin.CyCore.Font;
-using Rotation=Brivelin.CyCore.Rotation;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
-using CyAppGUI=Brivelin.CyGUI;
-using Brivelin.CyCore.Geometry;
 
 
 namespace Brivelin.CyApp

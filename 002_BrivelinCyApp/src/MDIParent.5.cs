@@ -18,20 +18,15 @@ using Appearance = Infragistics.Win.Appearance;
 using ToolClickEventHandler = Brivelin.CyCore.PlugIn.ToolClickEventHandler;
 
 using Brivelin.CyCore;
-using Brivelin.Cy3DLibrary;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.Export;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.Tools.Drawing;
 using Brivelin.CyCore.Views;
-using Brivelin.CyCore.Tools3D;
-using Brivelin.CyGUI.Window;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyUtil;
 using Brivelin.CyUtil.IO;
 using Brivelin.CyUtil.Win32;
-using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
 
 namespace Brivelin.CyApp

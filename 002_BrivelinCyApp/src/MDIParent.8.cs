@@ -9,31 +9,17 @@ using System.Runtime.Serialization.Formatters;
 using System.Windows.Forms;
 
 using Infragistics.Win;
-using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 
 using Brivelin.CyCore;
-using Brivelin.CyCore.ApplicationInfo;
-using Brivelin.CyCore.Catalog;
-using Brivelin.CyCore.CustomTypes;
-using Brivelin.CyCore.Design;
-using Brivelin.CyCore.Entities;
-using Brivelin.CyCore.Math;
 using Brivelin.CyCore.PlugIn;
-using Brivelin.CyCore.ProjectDoc;
-using Brivelin.CyCore.Setting;
-using Brivelin.CyCore.Units;
-using Brivelin.CyCore.Viewing;
-using Brivelin.CyCore.Viewing.Documents;
 using Brivelin.CyUtil;
 using Brivelin.CyUtil.Configuration;
-using Brivelin.CyUtil.Native.File;
 using Brivelin.CyUtil.Win32;
 
-using Brivelin.CyApp.Controls;
 
 namespace Brivelin.CyApp
 {

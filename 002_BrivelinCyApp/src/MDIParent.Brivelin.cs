@@ -9,7 +9,6 @@ namespace Brivelin.CyApp
     using Brivelin.CyCore;
     using Brivelin.CyDocMan;
     using Brivelin.Cy3DLibrary;
-    using Brivelin.CyPlugIn;
     using Brivelin.CyVisu;
 
     public partial class MDIParent : System.Windows.Forms.Form, Brivelin.CyCore.IMDIParent

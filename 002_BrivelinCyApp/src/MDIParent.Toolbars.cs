@@ -11,7 +11,6 @@ using Appearance = Infragistics.Win.Appearance;
 
 using Brivelin.CyUtil;
 using Brivelin.CyCore;
-using Brivelin.CyCore.MDI;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.CyUtil.Configuration;
 

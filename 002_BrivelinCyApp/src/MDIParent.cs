@@ -1,6 +1,5 @@
 #region --- using directives ---
 
-using Brivelin.CyAEC;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Graphics3D;
@@ -311,10 +310,6 @@ namespace Brivelin.CyApp
                         Logging.Log(null, ex);
                     }
                 }
-
-                // Main already carries STAThread; this call only tries to set the state and does
-                // not throw if it is already fixed.
-                Thread.CurrentThread.TrySetApartmentState(ApartmentState.STA);
 
                 // Attempts to handle thread exceptions
                 ApplicationExceptionHandler handler = new ApplicationExceptionHandler();

@@ -5,10 +5,8 @@ namespace Brivelin.CyApp
     using System.Drawing;
     using System.Windows.Forms;
 
-    using Brivelin.CyVisu;
     using Brivelin.CyDocMan;
     using Brivelin.CyGUI.Base;
-    using Brivelin.CyGUI.Container;
     using Brivelin.CyCore;
     using Brivelin.CyGUI.Controls;
     using Brivelin.CyMath;

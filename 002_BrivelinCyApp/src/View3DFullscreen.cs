@@ -6,15 +6,11 @@ namespace Brivelin.CyApp
 	using System.Windows.Forms;
 	using System.Resources;
 
-	using Brivelin.Data.Commands;
 	using Brivelin.CyGUI;
 	using Brivelin.CyGUI.Base;
 	using Brivelin.CyGUI.Controls;
-	using Brivelin.CyGUI.CyResource;
 	using Brivelin.CyMath;
 	using Brivelin.CyCore;
-	using Brivelin.CyCore.Actions;
-	using Brivelin.CyCore.Actions.Kernel3D;
 	using Brivelin.CyUtil;
 	using Brivelin.CyUtil.Win32;
 

@@ -1,5 +1,6 @@
 // Plain stand-in for the Brivelin.CyVisu.Public scene library (a renderer, not rebuilt): its enums
-// and the picking event data. Only the values 001 uses; written for this project from its callers.
+// and the picking event data. Only the values 001 and 002 use; written for this project from their
+// callers.
 using System;
 using Brivelin.CyMath;
 
@@ -14,19 +15,35 @@ namespace Brivelin.CyVisu.Public
     }
 
     /// <summary>
-    /// How the viewer draws the scene (stored as an int in project files).
+    /// How the viewer draws the scene (stored as an int in project files). Wire and Wireframe,
+    /// Renderer and GTex are names of the same mode.
     /// </summary>
     public enum DisplayMode
     {
-        ShadedTexturedEdge = 0
+        ShadedTexturedEdge = 0,
+        Wire = 1,
+        Wireframe = Wire,
+        Inklined = 2,
+        FullFeatured = 3,
+        Renderer = 4,
+        GTex = Renderer,
+        HiddenLine = 5
     }
 
     /// <summary>
-    /// What the viewer draws behind the scene (stored as an int in project files).
+    /// What the viewer draws behind the scene (stored as an int in project files). PictureTiled
+    /// and Tile, PictureCentered and Center are names of the same mode.
     /// </summary>
     public enum BackgroundMode
     {
-        Color = 0
+        Color = 0,
+        Gradient = 1,
+        Picture = 2,
+        PictureTiled = 3,
+        Tile = PictureTiled,
+        PictureCentered = 4,
+        Center = PictureCentered,
+        Environment = 5
     }
 
     /// <summary>

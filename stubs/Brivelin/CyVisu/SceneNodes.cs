@@ -1,5 +1,5 @@
 // Plain stand-in for the Brivelin.CyVisu.Public scene library (a renderer, not rebuilt): keeps a real
-// scene tree and draws nothing. Written for this project from 001's callers.
+// scene tree and draws nothing. Written for this project from 001's and 002's callers.
 using System;
 using System.Collections.Generic;
 using Brivelin.CyMath;
@@ -104,6 +104,11 @@ namespace Brivelin.CyVisu.Public
         ITransformControl TransformControl { get; }
 
         ITextureTransform TextureTransform { get; }
+
+        /// <summary>
+        /// The chunks of the node's file that hold no geometry (empty for nodes made in code).
+        /// </summary>
+        IList<Brivelin.CyVisu.Files.FileChunk> NonVisualChunks { get; }
     }
 
     /// <summary>
@@ -215,6 +220,7 @@ namespace Brivelin.CyVisu.Public
         private readonly Vector3List snapPoints = new Vector3List();
         private readonly NodeTransformControl transformControl;
         private readonly NodeTextureTransform textureTransform = new NodeTextureTransform();
+        private readonly List<Brivelin.CyVisu.Files.FileChunk> nonVisualChunks = new List<Brivelin.CyVisu.Files.FileChunk>();
         private SceneNode parent;
         private Affine local = Affine.Identity;
 
@@ -354,6 +360,11 @@ namespace Brivelin.CyVisu.Public
         public ITextureTransform TextureTransform
         {
             get { return textureTransform; }
+        }
+
+        public IList<Brivelin.CyVisu.Files.FileChunk> NonVisualChunks
+        {
+            get { return nonVisualChunks; }
         }
 
         /// <summary>
