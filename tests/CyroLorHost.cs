@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
@@ -49,8 +50,13 @@ namespace Tests
 
         internal static Manager NewManager(Configuration config)
         {
+            return NewManager(config, new BrivelinPreview());
+        }
+
+        private static Manager NewManager(Configuration config, BrivelinPreview preview)
+        {
             string[] paths = { config.CatalogPath, "Objects", "Textures", "Materials", "AEC" };
-            Manager manager = new Manager(config, new BrivelinPreview(), paths);
+            Manager manager = new Manager(config, preview, paths);
             manager.UnRedoChanged += delegate { };
             manager.LoadingFinished += delegate { };
             return manager;
@@ -59,6 +65,32 @@ namespace Tests
         internal static Manager NewManager()
         {
             return NewManager(NewConfiguration());
+        }
+
+        /// <summary>
+        /// A Manager whose viewer fills a form's 1000 x 800 client area, as a host's window holds
+        /// it; at zoom 1 the viewer shows 10 m x 8 m of the ground around the origin.
+        /// </summary>
+        internal static Manager NewManagerOnForm()
+        {
+            Form form = new Form();
+            form.ClientSize = new Size(1000, 800);
+            BrivelinPreview preview = new BrivelinPreview();
+            preview.Dock = DockStyle.Fill;
+            form.Controls.Add(preview);
+            return NewManager(NewConfiguration(), preview);
+        }
+
+        /// <summary>
+        /// The viewer's client point that shows the ground point (x, y) (the inverse of
+        /// BrivelinPreview.MouseToWorld).
+        /// </summary>
+        internal static Point ClientPoint(BrivelinPreview preview, double x, double y)
+        {
+            double scale = BrivelinPreview.UnitsPerPixel / preview.Zoom;
+            return new Point(
+                (int)Math.Round(preview.ClientSize.Width / 2.0 + (x - preview.Camera.TargetX) / scale),
+                (int)Math.Round(preview.ClientSize.Height / 2.0 - (y - preview.Camera.TargetY) / scale));
         }
 
         internal static string Catalog(string relativePath)

@@ -13,6 +13,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("CyroLor")]
     public class CyroLorTests
     {
         [Fact]

@@ -1162,9 +1162,9 @@ namespace CyroLor
 			z /= Factor;
 
 
-			// This compares the fitment size with the base area size, so a fitment scaled to
-			// exactly the base area size is left unchanged.
-			if (Math.Round(x, 4) == Math.Round(this.Project.BaseX, 4) && Math.Round(y, 4) == Math.Round(this.Project.BaseY, 4))
+			// Rounding to four places treats a size that only differs from the fitment's own by
+			// floating noise as unchanged, so no empty undo entry is made.
+			if (Math.Round(x, 4) == Math.Round(curFitment.RealSize[0], 4) && Math.Round(y, 4) == Math.Round(curFitment.RealSize[1], 4) && Math.Round(z, 4) == Math.Round(curFitment.RealSize[2], 4))
 			{
 				return;
 			}
@@ -2462,6 +2462,8 @@ namespace CyroLor
 			this.Project.Story.CurrentRoom.Floor.ObjId = curObjId;
 
 			p.CurrentObject = room.Ceiling.SceneObj;
+			curObject = room.Ceiling;
+			AddObject(ObjType.Ceiling, true, null);
 			SetCurObj(this.Project.BaseArea.ObjId);
 
 			p.ShowAll();
@@ -3006,7 +3008,7 @@ namespace CyroLor
 				p.Scene.AddObject(child.SceneObj);
 				child.MoveAbsolute(child.Position, false);
 				child.MoveAbsolute(child.Position, false);
-				child.Rotate(child.Rotation, false, Axis.z);
+				child.Rotate(curGroup.Rotation, false, Axis.z);
 			}
 			// The group node is deleted from the viewer but stays in the project lists.
 			p.DeleteObject(curGroup.SceneObj);

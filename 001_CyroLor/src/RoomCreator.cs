@@ -27,7 +27,7 @@ namespace CyroLor
         public RoomCreator(Manager manager, string rootPath)
         {
             _strDefWallTexturer = Path.Combine(rootPath, Path.Combine("Textures", ResourceHelper.GetString("strDefWallTexture")));
-            _strDefFloorTexture = @"\" + Path.Combine("Textures", ResourceHelper.GetString("strDefFloorTexture"));
+            _strDefFloorTexture = Path.DirectorySeparatorChar + Path.Combine("Textures", ResourceHelper.GetString("strDefFloorTexture"));
 
             for (int i = 0; i < _lbbCoordOld.Length; i++)
             {

@@ -109,6 +109,12 @@ namespace CyroLor
                         // and Undo divides by them.
                         _oldResize = new Vector3((Vector3)nData);
                         break;
+                    case UndoType.UnGroup:
+                        // UnGroup empties the group right after this step is made, so its members
+                        // are kept in a fresh group for coRegroup, as coDeleteGroup does.
+                        _fitment = new SceneGroup();
+                        ((SceneGroup)_fitment).Fitments.AddRange(((SceneGroup)sceneObj).Fitments);
+                        break;
                 }
             }
             catch (Exception e)
@@ -253,6 +259,9 @@ namespace CyroLor
                         break;
                     case UndoType.UnGroup:
                         coRegroup();
+                        break;
+                    case UndoType.Mirror:
+                        _window.Mirror();
                         break;
                 }
             }
@@ -520,14 +529,13 @@ namespace CyroLor
             _oldTexDir = _subObj.Material.BaseTexture.Name;
             _oldTexDir = _oldTexDir.ToLower();
 
-            _newTexDir = _oldTexDir;
+            _newTexDir = _subObj.Material.BaseTexture.Name;
 			
-            // For example, with CurTexDir "Tex\" and texture "Tex\Oak.png", _newTexDir becomes
-            // "tex\oak.png" and _oldTexDir becomes "oak.png". Replace removes every occurrence of
+            // For example, with CurTexDir "Tex\" and texture "Tex\Oak.png", _newTexDir stays
+            // "Tex\Oak.png" and _oldTexDir becomes "oak.png". Replace removes every occurrence of
             // the directory, not only the leading one.
             if (_oldTexDir.StartsWith(sceneObject.CurTexDir.ToLower()))
             {
-                _newTexDir = _oldTexDir;
                 _oldTexDir = _oldTexDir.Replace(sceneObject.CurTexDir.ToLower(), "");
             }
 			

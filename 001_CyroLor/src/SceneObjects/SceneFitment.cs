@@ -42,15 +42,13 @@ namespace CyroLor.SceneObjects
         public SceneFitment(SceneFitment  source)
         : base(source)
         {
+            moveable        = source.Moveable;
+            InitFlags (moveable);
+
             sArtNr          = source.ArtNr;
             sArtName        = source.ArtName;
             fPrice          = source.Price;
             fDiscount       = source.Discount;
-
-            moveable        = source.Moveable;
-            // InitFlags overwrites sArtName with the "no info" resource text, so the name copied
-            // above is lost.
-            InitFlags (moveable);
         }
 
         public SceneFitment()

@@ -90,9 +90,9 @@ namespace CyroLor.SceneObjects
 		    preview = thePlayer;
 		    sceneObj = preview.CurrentObject;
 		    this.url = url ?? string.Empty;
-		    // A null url becomes an empty string. relativeUrl is the url without the "rootPath\"
-		    // prefix.
-		    relativeUrl = url != null ? url.Replace(rootPath + "\\", string.Empty) : string.Empty;
+		    // A null url becomes an empty string. relativeUrl is the url without the rootPath prefix
+		    // and its separator.
+		    relativeUrl = url != null ? url.Replace(rootPath + Path.DirectorySeparatorChar, string.Empty) : string.Empty;
 		    this.rootPath = rootPath;
 
 		    SetDirs();
@@ -291,15 +291,12 @@ namespace CyroLor.SceneObjects
 			{
 				case Axis.x:
 					ScaleObject(factor, 1, 1);
-					realExtent.x*= factor;
 					break;
 				case Axis.y:
 					ScaleObject(1, factor, 1);
-					realExtent.y *= factor;
 					break;
 				case Axis.z:
 					ScaleObject(1, 1, factor);
-					realExtent.z *= factor;
 					break;
 			}
 			SetExtend();
@@ -1815,10 +1812,10 @@ namespace CyroLor.SceneObjects
 			}
 			set
 			{
-				// relativeUrl is derived by removing the "rootPath\" prefix. An url outside
-				// rootPath stays absolute.
+				// relativeUrl is derived by removing the rootPath prefix and its separator. An url
+				// outside rootPath stays absolute.
 				url = value;
-				relativeUrl = url.Replace(rootPath + "\\", "");
+				relativeUrl = url.Replace(rootPath + Path.DirectorySeparatorChar, "");
 			}
 		}
 

@@ -715,7 +715,7 @@ namespace CyroLor.SceneObjects
 			else
 			{
 				base.ChangeMaterial(sceneObj.GetChild(2), materialName);
-				sceneObj.GetChild(2).Material = sceneObj.GetChild(2).Material;
+				sceneObj.GetChild(3).Material = sceneObj.GetChild(2).Material;
 				MaterialPaths[1][1] = materialName;
 				MaterialPaths[1][0] = materialName.ToLower().Replace(curMatDir.ToLower() + "\\", "");
 				texturePaths[1] = new String[] { String.Empty, String.Empty };

@@ -43,9 +43,9 @@ namespace CyroLor.SceneObjects {
             // copies the wall axis.
             Wall = wall;
 
-            // The url is reduced to its part below rootPath\AEC\. A path beginning with door, in
-            // any case, marks a door; anything else is a window.
-            string path = url.Replace(Path.Combine(rootPath, "AEC\\"), "");
+            // The url is reduced to its part below the AEC folder of rootPath. A path beginning with
+            // door, in any case, marks a door; anything else is a window.
+            string path = url.Replace(Path.Combine(rootPath, "AEC" + Path.DirectorySeparatorChar), "");
 
             openingType = path.ToLower().StartsWith("door") ? OpeningType.Door : OpeningType.Window;
             this.Rotate(-(Wall.Rotation + (Wall.WallAxis == Axis.y ? (0) : (Wall.WallAxis == Axis.x ? (0) : (0)))), true, Axis.z);
@@ -186,6 +186,7 @@ namespace CyroLor.SceneObjects {
                 ChangeExtend(Axis.z, newExtZ);
             }
             SetDimensions();
+            SetPolys();
         }
 
         /// <summary>

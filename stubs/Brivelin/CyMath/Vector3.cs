@@ -248,9 +248,13 @@ namespace Brivelin.CyMath
             return Math.Round(value, decimals);
         }
 
+        /// <summary>
+        /// Rounds to 4 decimals, the precision 001's callers compare at (a window's vertical
+        /// move goes through it).
+        /// </summary>
         public static double Round(double value)
         {
-            return Math.Round(value);
+            return Math.Round(value, 4);
         }
 
         public static double Abs(double value)

@@ -150,8 +150,9 @@ namespace Brivelin.Preview
         /// <summary>
         /// Loads a model file. The .cyg format can't be read, so every file gives the same
         /// stand-in: a node named after the file holding one geometry node, a unit box from
-        /// (-0.5, -0.5, 0) to (0.5, 0.5, 1) with a base material. The node is added at the top level
-        /// of the scene; CurrentObject is left as it is.
+        /// (-0.5, -0.5, 0) to (0.5, 0.5, 1) with a base material. Its DefaultZ, the height of its
+        /// centre when it stands on the ground, is 0.5. The node is added at the top level of the
+        /// scene; CurrentObject is left as it is.
         /// </summary>
         public ISceneNode AddObject(string file)
         {
@@ -165,6 +166,7 @@ namespace Brivelin.Preview
                 box.AddVertex((i & 1) == 0 ? -0.5 : 0.5, (i & 2) == 0 ? -0.5 : 0.5, (i & 4) == 0 ? 0 : 1, 0, 0);
             box.AddFace();
             node.AddChild(box);
+            node.DefaultZ = 0.5;
             root.AddChild(node);
             return node;
         }
