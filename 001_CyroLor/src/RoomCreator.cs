@@ -8,7 +8,6 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyUtil;
-using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 
