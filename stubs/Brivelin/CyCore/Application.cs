@@ -352,13 +352,17 @@ namespace Brivelin.CyCore
         }
 
         /// <summary>
-        /// Makes view the active view (null: none) and tells the main window.
+        /// Makes view the active view (null: none) and tells the main window; when the active
+        /// document changes, the main window's undo and redo lists show the new one's steps.
         /// </summary>
         public static void OnMdiChildActivate(IView view)
         {
+            Document before = ActiveDocument;
             activeView = view;
             NotifyMainWindow(w => w.UpdateTitleBar());
             NotifyMainWindow(w => w.UpdateDocumentUI());
+            if (ActiveDocument != before)
+                NotifyMainWindow(w => UndoManager.Show(w, ActiveDocument));
         }
 
         /// <summary>
@@ -369,14 +373,22 @@ namespace Brivelin.CyCore
         }
 
         /// <summary>
-        /// Takes the closed view out of its document; a document without views is closed.
+        /// Takes the closed view out of its document; a document without views is closed. When the
+        /// active view closed, the view the main window shows as active now (none after the last)
+        /// becomes the active view.
         /// </summary>
         public static void OnMdiChildClosed(IView view)
         {
             if (view == null)
                 return;
             if (ReferenceEquals(view, activeView))
-                activeView = null;
+            {
+                // Mono activates the next window without raising MdiChildActivate, so the main
+                // window does not report it.
+                Form window = MDIParent as Form;
+                IView next = window == null ? null : window.ActiveMdiChild as IView;
+                OnMdiChildActivate(ReferenceEquals(next, view) ? null : next);
+            }
             Document document = view.Document;
             if (document == null)
                 return;

@@ -289,7 +289,7 @@ namespace Brivelin.CyCore
         public Document(string documentName)
         {
             DocumentName = documentName;
-            DocUndoManager = new UndoManager();
+            DocUndoManager = new UndoManager(this);
             ToolStack = new ToolStack();
             Views = new List<IView>();
             SelectedObjects = new BaseObjectCollList();
@@ -373,7 +373,7 @@ namespace Brivelin.CyCore
 
         public void CutSelection()
         {
-            Record("CutSelection");
+            Change("CutSelection");
         }
 
         public void CopySelection()
@@ -383,37 +383,37 @@ namespace Brivelin.CyCore
 
         public void Paste(IView view, bool atSelectionPoint)
         {
-            Record("Paste", view, atSelectionPoint);
+            Change("Paste", view, atSelectionPoint);
         }
 
         public void DeleteSelectedObjects()
         {
-            Record("DeleteSelectedObjects");
+            Change("DeleteSelectedObjects");
         }
 
         public void MoveSelection(IView view, bool atPoint)
         {
-            Record("MoveSelection", view, atPoint);
+            Change("MoveSelection", view, atPoint);
         }
 
         public void RotateSelectionInViewPlane(IView view, bool atPoint)
         {
-            Record("RotateSelectionInViewPlane", view, atPoint);
+            Change("RotateSelectionInViewPlane", view, atPoint);
         }
 
         public void RotateSelection(IView view, AxisType axis, bool atPoint)
         {
-            Record("RotateSelection", view, axis, atPoint);
+            Change("RotateSelection", view, axis, atPoint);
         }
 
         public void GroupSelectedObjects(IView view)
         {
-            Record("GroupSelectedObjects", view);
+            Change("GroupSelectedObjects", view);
         }
 
         public void UngroupSelectedObjects(IView view)
         {
-            Record("UngroupSelectedObjects", view);
+            Change("UngroupSelectedObjects", view);
         }
 
         /// <summary>
@@ -476,6 +476,13 @@ namespace Brivelin.CyCore
             LastCall = new CommandCall(name, arguments);
         }
 
+        // A command that changes the document: recorded, and a step its undo manager can undo.
+        private void Change(string name, params object[] arguments)
+        {
+            Record(name, arguments);
+            DocUndoManager.Add(name);
+        }
+
         public override string ToString()
         {
             return DocumentName;
@@ -495,24 +502,41 @@ namespace Brivelin.CyCore
     }
 
     /// <summary>
-    /// Counts the undo and redo steps asked for and knows whether its document is the active one.
+    /// Counts the undo and redo steps asked for, keeps the names of the steps that can be undone
+    /// and redone (the latest first) and knows whether its document is the active one. The main
+    /// window's undo and redo lists show the active document's steps: its undo manager tells the
+    /// main window of each step added, undone and redone.
     /// </summary>
     public class UndoManager
     {
+        private readonly Document document;
+        private readonly List<string> undoSteps = new List<string>();
+        private readonly List<string> redoSteps = new List<string>();
+
+        internal UndoManager(Document document)
+        {
+            this.document = document;
+        }
+
         public int UndoCount { get; private set; }
 
         public int RedoCount { get; private set; }
 
         public bool IsActive { get; private set; }
 
+        /// <summary>
+        /// Undoes the latest step, which becomes the first one to redo.
+        /// </summary>
         public void Undo()
         {
             UndoCount++;
+            Move(undoSteps, redoSteps, w => w.RemoveFromUndoListBox(0), w => w.AddToRedoListBox(redoSteps[0]));
         }
 
         public void Redo()
         {
             RedoCount++;
+            Move(redoSteps, undoSteps, w => w.RemoveFromRedoListBox(0), w => w.AddToUndoListBox(undoSteps[0]));
         }
 
         public void Activate()
@@ -523,6 +547,54 @@ namespace Brivelin.CyCore
         public void Deactivate()
         {
             IsActive = false;
+        }
+
+        /// <summary>
+        /// A new step: it can be undone, and nothing can be redone any more.
+        /// </summary>
+        internal void Add(string step)
+        {
+            undoSteps.Insert(0, step);
+            redoSteps.Clear();
+            Tell(w =>
+            {
+                w.ClearRedoListBox();
+                w.AddToUndoListBox(step);
+            });
+        }
+
+        /// <summary>
+        /// Fills the main window's lists with the steps of the document's undo manager (empties
+        /// them for none).
+        /// </summary>
+        internal static void Show(IMDIParent window, Document document)
+        {
+            window.ClearUndoListBox();
+            window.ClearRedoListBox();
+            if (document == null)
+                return;
+            UndoManager manager = document.DocUndoManager;
+            for (int i = manager.undoSteps.Count - 1; i >= 0; i--)
+                window.AddToUndoListBox(manager.undoSteps[i]);
+            for (int i = manager.redoSteps.Count - 1; i >= 0; i--)
+                window.AddToRedoListBox(manager.redoSteps[i]);
+        }
+
+        private void Move(List<string> from, List<string> to, Action<IMDIParent> removed, Action<IMDIParent> added)
+        {
+            if (from.Count == 0)
+                return;
+            to.Insert(0, from[0]);
+            from.RemoveAt(0);
+            Tell(removed);
+            Tell(added);
+        }
+
+        // The main window shows the steps of the active document only.
+        private void Tell(Action<IMDIParent> call)
+        {
+            if (Application.ActiveDocument == document)
+                Application.NotifyMainWindow(call);
         }
     }
 
