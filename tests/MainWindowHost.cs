@@ -293,21 +293,22 @@ namespace Tests
         }
 
         /// <summary>
-        /// A left click on the item that shows the tool; returns when the job is done.
+        /// A left click on the item that shows the tool (on the toolbar or in the popup where, if
+        /// given); returns when the job is done.
         /// </summary>
-        internal void Click(string key)
+        internal void Click(string key, string where = null)
         {
-            Finish(StartClick(key));
+            Finish(StartClick(key, where));
         }
 
         /// <summary>
         /// A left click on the item that shows the tool, for a job that opens a modal dialog.
         /// </summary>
-        internal IAsyncResult StartClick(string key)
+        internal IAsyncResult StartClick(string key, string where = null)
         {
             return Window.BeginInvoke(new MethodInvoker(() =>
             {
-                ToolStripItem item = Item(key);
+                ToolStripItem item = Item(key, where);
                 // A split button's own part runs the tool; its arrow opens the drop-down.
                 ToolStripSplitButton split = item as ToolStripSplitButton;
                 if (split != null)
@@ -317,11 +318,11 @@ namespace Tests
             }));
         }
 
-        internal IAsyncResult StartRightClick(string key)
+        internal IAsyncResult StartRightClick(string key, string where = null)
         {
             return Window.BeginInvoke(new MethodInvoker(() =>
             {
-                ToolStripItem item = Item(key);
+                ToolStripItem item = Item(key, where);
                 MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0);
                 Raise(item, typeof(ToolStripItem), "OnMouseDown", right);
                 Raise(item, typeof(ToolStripItem), "OnMouseUp", right);
@@ -356,14 +357,38 @@ namespace Tests
         }
 
         /// <summary>
-        /// The menu or toolbar item showing the tool with the key (a tool, not a list entry).
+        /// The menu or toolbar item showing the tool with the key (a tool, not a list entry); with
+        /// where, the one on the toolbar of that text or in the popup of the tool of that key.
         /// </summary>
-        internal ToolStripItem Item(string key)
+        internal ToolStripItem Item(string key, string where = null)
         {
-            ToolStripItem item = Items().FirstOrDefault(i => ToolKey(i) == key && EntryItem(i) == null);
+            ToolStripItem item = Items().FirstOrDefault(i => ToolKey(i) == key && EntryItem(i) == null && (where == null || In(i, where)));
             if (item == null)
                 throw new InvalidOperationException("No item shows the tool " + key);
             return item;
+        }
+
+        private static bool In(ToolStripItem item, string where)
+        {
+            ToolStripDropDown dropDown = item.Owner as ToolStripDropDown;
+            return dropDown == null ? item.Owner.Text == where : dropDown.OwnerItem != null && ToolKey(dropDown.OwnerItem) == where;
+        }
+
+        /// <summary>
+        /// Whether an item shows the tool with the key.
+        /// </summary>
+        internal bool Shows(string key)
+        {
+            return Run(() => Items().Any(i => ToolKey(i) == key && EntryItem(i) == null));
+        }
+
+        /// <summary>
+        /// The keys of the tools the toolbar of that text shows, in their order.
+        /// </summary>
+        internal List<string> ToolbarKeys(string text)
+        {
+            return Run(() => Descendants(Window).OfType<ToolStrip>().Single(t => t.Text == text).Items.Cast<ToolStripItem>()
+                .Select(ToolKey).Where(k => k != null).ToList());
         }
 
         /// <summary>
@@ -464,13 +489,15 @@ namespace Tests
     }
 
     /// <summary>
-    /// Runs the tests of a class in the order they are written in, so that the window is closed last.
+    /// Runs the tests of a class in the order they are written in, the one that exits the program
+    /// last, as it closes the window.
     /// </summary>
     public class DeclarationOrderer : ITestCaseOrderer
     {
         public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
         {
-            return testCases.OrderBy(t => ((IReflectionMethodInfo)t.TestMethod.Method).MethodInfo.MetadataToken);
+            return testCases.OrderBy(t => t.TestMethod.Method.Name.StartsWith("Exit"))
+                .ThenBy(t => ((IReflectionMethodInfo)t.TestMethod.Method).MethodInfo.MetadataToken);
         }
     }
 

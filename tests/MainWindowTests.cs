@@ -28,7 +28,7 @@ namespace Tests
     /// </summary>
     [Collection("MainWindow")]
     [TestCaseOrderer("Tests.DeclarationOrderer", "Tests")]
-    public class MainWindowTests : IDisposable
+    public partial class MainWindowTests : IDisposable
     {
         private readonly MainWindowHost host;
 

@@ -203,6 +203,7 @@ public partial class MDIParent : Form, IMDIParent
 				{
 					this.MainToolbarsManager.Tools.Add(toolBase);
           HowToolbar.Tools.AddTool(toolBase.Key);
+          tempToolsInHowTB.Add(buttonDescriptor);
 				}
 			}
 			catch(Exception exc) 

@@ -985,6 +985,8 @@ namespace Brivelin.CyApp
 							// Left button
 							if ( button == System.Windows.Forms.MouseButtons.Left )
 							{
+								// The guide cases take the group's key from eventTool.
+								eventTool = tool;
 								if (tool.Key == "GuideLine")
 								{
 									goto case "GuideLine";
@@ -1940,9 +1942,7 @@ namespace Brivelin.CyApp
 					// Right Mouse Button
 					else if ( button == System.Windows.Forms.MouseButtons.Right)
 					{
-						// The right button calls OnMeasureRightClick with the key
-						// "MeasurementHeight1".
-						Measures.OnMeasureRightClick(pView, "MeasurementHeight1");
+						Measures.OnMeasureRightClick(pView, "AngleMeasurement");
 					}
 
 					break;
@@ -2353,9 +2353,7 @@ namespace Brivelin.CyApp
 
 				case "MeasurementHeight1How1":
 				{
-					// The key passed here is "HeightMeasurement1", which is not the same string as
-					// the "MeasurementHeight1" tool key.
-					parentKey = "HeightMeasurement1";
+					parentKey = "MeasurementHeight1";
 
 					// Left button
 					if ( button == System.Windows.Forms.MouseButtons.Left )
@@ -2373,7 +2371,7 @@ namespace Brivelin.CyApp
 
 				case "MeasurementHeight2How1":
 				{
-					parentKey = "HeightMeasurement2";
+					parentKey = "MeasurementHeight2";
 
 					// Left button
 					if ( button == System.Windows.Forms.MouseButtons.Left )

@@ -560,6 +560,7 @@ namespace Brivelin.CyApp
             RotateSelectionXAxis.InstanceProps.Visible = Infragistics.Win.DefaultableBoolean.False;
             RotateSelectionYAxis.InstanceProps.Visible = Infragistics.Win.DefaultableBoolean.False;
             TextLabelHowLine.Checked = true;
+            TextLabelHowLine.InstanceProps.Visible = Infragistics.Win.DefaultableBoolean.False;
             ultraToolbar4.NonInheritedTools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
             SelectHow1,
             GuideHow1,

@@ -192,12 +192,12 @@ namespace Brivelin.CyApp
             if (checkUserSettings)
             {
                 // The stored setting lives under category "MDIParent", subcategory "Toolbar:" plus
-                // the enum's numeric value, e.g. "Toolbar:2".
-                CyConfigCategory TBConfigs = Brivelin.CyUtil.GlobalConfig.UserConfig.Categories["MDIParent", false];
+                // the toolbar's position among the toolbars, where WriteToolbarProperties keeps it.
+                CyConfigCategory TBConfigs = Brivelin.CyUtil.GlobalConfig.Categories["MDIParent", false];
 
                 if (TBConfigs != null)
                 {
-                    string ToolbarName = "Toolbar:" + (int)toolbar;
+                    string ToolbarName = "Toolbar:" + new List<UltraToolbar>(MainToolbarsManager.Toolbars).IndexOf(MainToolbarsManager.Toolbars[toolbar.ToString()]);
                     if (TBConfigs.Categories != null && TBConfigs.Categories[ToolbarName] != null)
                     {
                         bool userVisible = TBConfigs.Categories[ToolbarName].Options["Visible"] != null
