@@ -37,6 +37,7 @@ namespace Tests
         /// </summary>
         public MainWindowHost()
         {
+            X11.Connect();
             Dir = Path.Combine(Path.GetTempPath(), "cyapp-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
             ConfigPath = Path.Combine(Dir, "Brivelin.CyApp.config.xml");
@@ -553,12 +554,29 @@ namespace Tests
             }).Count;
         }
 
+        private delegate int XErrorHandler(IntPtr display, IntPtr errorEvent);
+
+        // A window can be gone by the time its title is asked for (a splash screen closing); Xlib's
+        // own handler would end the whole process on that error, this one passes over it.
+        private static readonly XErrorHandler IgnoreErrors = (display, errorEvent) => 0;
+
+        private static readonly Lazy<IntPtr> Display = new Lazy<IntPtr>(() => MainWindowHost.WaitFor(() => XOpenDisplay(IntPtr.Zero)));
+
+        /// <summary>
+        /// Connects to the X display once for the run, waiting out a reset. An X server resets
+        /// itself when its last client leaves (System.Drawing's or a child program's), and a
+        /// program that connects during the reset fails to start; this connection stays.
+        /// </summary>
+        internal static IntPtr Connect()
+        {
+            return Display.Value;
+        }
+
         private static List<string> Windows(Func<IntPtr, IntPtr, string, string> visit)
         {
             List<string> result = new List<string>();
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            if (display == IntPtr.Zero)
-                throw new InvalidOperationException("No X display.");
+            IntPtr display = Connect();
+            IntPtr previousHandler = XSetErrorHandler(IgnoreErrors);
             try
             {
                 IntPtr root, parent, children;
@@ -577,20 +595,17 @@ namespace Tests
                 }
                 if (children != IntPtr.Zero)
                     XFree(children);
-                XFlush(display);
+                XSync(display, false);
             }
             finally
             {
-                XCloseDisplay(display);
+                XSetErrorHandler(previousHandler);
             }
             return result;
         }
 
         [DllImport("libX11")]
         private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11")]
-        private static extern int XCloseDisplay(IntPtr display);
 
         [DllImport("libX11")]
         private static extern IntPtr XDefaultRootWindow(IntPtr display);
@@ -611,11 +626,33 @@ namespace Tests
         private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XClientMessageEvent e);
 
         [DllImport("libX11")]
-        private static extern int XFlush(IntPtr display);
+        private static extern int XSync(IntPtr display, bool discard);
+
+        [DllImport("libX11")]
+        private static extern IntPtr XSetErrorHandler(XErrorHandler handler);
+
+        [DllImport("libX11", EntryPoint = "XSetErrorHandler")]
+        private static extern IntPtr XSetErrorHandler(IntPtr handler);
     }
 
     [CollectionDefinition("MainWindow")]
     public class MainWindowCollection : ICollectionFixture<MainWindowHost>
+    {
+    }
+
+    /// <summary>
+    /// Keeps the run's X connection (X11.Connect) for the tests that show 001's forms.
+    /// </summary>
+    public sealed class XDisplayConnection
+    {
+        public XDisplayConnection()
+        {
+            X11.Connect();
+        }
+    }
+
+    [CollectionDefinition("CyroLor")]
+    public class CyroLorCollection : ICollectionFixture<XDisplayConnection>
     {
     }
 }

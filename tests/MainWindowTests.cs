@@ -310,13 +310,16 @@ namespace Tests
             Assert.True(RestingMouseAsksForATip(view, 20));
         }
 
-        // Moves the mouse over the view; true when the view starts waiting to show a tooltip.
+        // Moves the mouse over the view; true when the view starts waiting to show a tooltip. The
+        // waiting a move of the X server's own pointer may have started is ended first.
         private bool RestingMouseAsksForATip(MDIChild view, int x)
         {
             return host.Run(() =>
             {
+                Timer toolTipTimer = (Timer)typeof(MDIChild).GetField("toolTipTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                toolTipTimer.Enabled = false;
                 MainWindowHost.Raise(view, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, x, 10, 0));
-                return ((Timer)typeof(MDIChild).GetField("toolTipTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).Enabled;
+                return toolTipTimer.Enabled;
             });
         }
 
@@ -501,7 +504,8 @@ namespace Tests
             Assert.Equal(FormWindowState.Maximized, host.Run(() => Window.ActiveMdiChild.WindowState));
             Assert.Contains(host.Run(() => MainWindowHost.Descendants(Window).OfType<ToolStrip>().Where(t => t.Visible).Select(t => t.Items.Count)), n => n == 3);
             host.Click("TabbedMDI");
-            Assert.Equal(before, places());
+            // Mono gives a maximized view its place back in steps.
+            MainWindowHost.WaitFor(() => places().SequenceEqual(before));
         }
 
         [Fact]
@@ -613,6 +617,7 @@ namespace Tests
                 File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
             File.WriteAllText(Path.Combine(dir, "Plan.cyd"), "Plan" + Environment.NewLine);
 
+            X11.Connect();
             ProcessStartInfo start = new ProcessStartInfo("mono", "Brivelin.CyApp.exe Plan.cyd") { WorkingDirectory = dir, UseShellExecute = false };
             using (Process process = Process.Start(start))
             {
