@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Brivelin.Preview;
 using CyroLor;
@@ -133,11 +134,15 @@ namespace Tests
             start.RedirectStandardOutput = true;
             using (Process process = Process.Start(start))
             {
-                string output = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
+                Task<string> output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit((int)MainWindowHost.Timeout.TotalMilliseconds))
+                {
+                    process.Kill();
+                    throw new TimeoutException("Example.exe " + arguments + " did not finish.");
+                }
                 if (process.ExitCode != 0)
-                    throw new InvalidOperationException("Example.exe " + arguments + " exited with " + process.ExitCode + ":\n" + output);
-                return output;
+                    throw new InvalidOperationException("Example.exe " + arguments + " exited with " + process.ExitCode + ":\n" + output.Result);
+                return output.Result;
             }
         }
     }
