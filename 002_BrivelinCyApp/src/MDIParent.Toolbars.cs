@@ -191,23 +191,19 @@ namespace Brivelin.CyApp
             //	Evtl. von benutzerspezifischen Einstellungen überschrieben
             if (checkUserSettings)
             {
-                // The stored setting lives under category "MDIParent", subcategory "Toolbar:" plus
-                // the toolbar's position among the toolbars, where WriteToolbarProperties keeps it.
-                CyConfigCategory TBConfigs = Brivelin.CyUtil.GlobalConfig.Categories["MDIParent", false];
+                // The stored setting is the toolbar's own category, where WriteToolbarProperties
+                // keeps it.
+                CyConfigCategory TBConfig = GetToolbarCategory(MainToolbarsManager.Toolbars[toolbar.ToString()], false);
 
-                if (TBConfigs != null)
+                if (TBConfig != null)
                 {
-                    string ToolbarName = "Toolbar:" + new List<UltraToolbar>(MainToolbarsManager.Toolbars).IndexOf(MainToolbarsManager.Toolbars[toolbar.ToString()]);
-                    if (TBConfigs.Categories != null && TBConfigs.Categories[ToolbarName] != null)
-                    {
-                        bool userVisible = TBConfigs.Categories[ToolbarName].Options["Visible"] != null
-                            && (bool)TBConfigs.Categories[ToolbarName].Options["Visible"].Value;
-                        // When a saved setting exists and disagrees with the requested state, the
-                        // saved choice wins and nothing changes; a missing "Visible" option counts
-                        // as false.
-                        if (userVisible != visible)
-                            return;
-                    }
+                    bool userVisible = TBConfig.Options["Visible"] != null
+                        && (bool)TBConfig.Options["Visible"].Value;
+                    // When a saved setting exists and disagrees with the requested state, the
+                    // saved choice wins and nothing changes; a missing "Visible" option counts
+                    // as false.
+                    if (userVisible != visible)
+                        return;
                 }                
             }
 
