@@ -487,7 +487,7 @@ namespace Tests
             Assert.Equal("StartStraightSectionTool", Sections.LastCall.Name);
             Assert.Same(host.ActiveView, Sections.LastCall.Arguments[0]);
             Assert.True(host.Run(() => host.Item("SectionViewHow1").Available));
-            host.Finish(host.StartRightClick("NewSectionView"));
+            RightClick("NewSectionView");
             Assert.Equal("ShowSectionDialog", Sections.LastCall.Name);
         }
 
