@@ -61,6 +61,17 @@ namespace Tests
             get { return (IMDIParent)Window; }
         }
 
+        // First, while the How toolbar is still empty.
+        [Fact]
+        public void TheEmptyHowToolbarKeepsItsWidthThroughUpdates()
+        {
+            Func<int> width = () => host.Run(() => MainWindowHost.Descendants(Window).OfType<ToolStrip>().Single(t => t.Text == "How").Width);
+            int before = width();
+            host.Click("New");
+            host.Click("Close");
+            Assert.Equal(before, width());
+        }
+
         // ---------------- Drawing modes ----------------
 
         [Fact]
@@ -469,7 +480,7 @@ namespace Tests
             Assert.Same(added, map.CurrentViewPoint);
             Assert.Equal(added.Eye, map.Eye);
 
-            job = host.StartRightClick("ViewPointCombo");
+            job = host.StartPress("ViewPointCombo", MouseButtons.Right);
             Form manager = host.Dialog();
             host.Run(() =>
             {
@@ -721,10 +732,14 @@ namespace Tests
 
             host.Click("Plug-in mirroring");
             Assert.Equal(new[] { "ModificationCategories", Key(mirror) }, host.ToolbarKeys("Modification"));
-            RightClick(Key(mirror));
+            host.Finish(host.StartPress(Key(mirror), MouseButtons.Right));
             Assert.Equal("DefaultRightClickHandler", mirror.LastCall.Name);
+
+            // Checking a category in code clicks it.
             host.Run(() => Main.ModificationToolbarSelectCategory("Plug-in stretching"));
             Assert.True(host.Checked("Plug-in stretching"));
+            Assert.False(host.Checked("Plug-in mirroring"));
+            Assert.Equal(new[] { "ModificationCategories", Key(stretch) }, host.ToolbarKeys("Modification"));
         }
 
         [Fact]
@@ -892,7 +907,7 @@ namespace Tests
         {
             host.Click("New");
             MDIChild view = host.ActiveView;
-            host.Click("GuideCircle");
+            host.Choose("Guides", "GuideCircle");
             host.Click("GuideCircleHow4");
             RightClick("GuideCircleHow4");
             host.Click("Guides");
@@ -902,7 +917,7 @@ namespace Tests
             host.Run(() => Main.InvokeToolClickEvent("Guides"));
             AssertCall(Guides.LastCall, "OnGuideCircleHow4Click", view, "GuideCircle");
 
-            host.Click("CumulativeMeasurement");
+            host.Choose("Measurement", "CumulativeMeasurement");
             host.Click("CumulativeMeasurementHow2");
             RightClick("CumulativeMeasurementHow2");
             host.Click("Measurement");
@@ -910,7 +925,7 @@ namespace Tests
             RightClick("Measurement");
             AssertCall(Measures.LastCall, "OnMeasureRightClick", view, "CumulativeMeasurement");
 
-            host.Click("TextLabelTool");
+            host.Choose("Text", "TextLabelTool");
             RightClick("TextLabelHowLine");
             host.Click("Text");
             AssertCall(TextLabelTool.LastCall, "OnTextLabelHowLineClick", view);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -170,20 +171,22 @@ namespace Tests
         }
 
         /// <summary>
-        /// Opens the drop-down of the Undo or Redo button, points at the row and clicks it; returns
-        /// the text the drop-down showed while pointing.
+        /// Opens the drop-down of the Undo or Redo button with its arrow, points at the row where the
+        /// drop-down shows it and clicks it; returns the text the drop-down showed while pointing.
         /// </summary>
         internal string PickSteps(string key, int row)
         {
+            Finish(StartPress(key, MouseButtons.Left, true));
             return Run(() =>
             {
-                ((ToolStripDropDownItem)Item(key)).ShowDropDown();
                 ListBox list = DropDownControls(key).OfType<ListBox>().Single();
-                System.Drawing.Rectangle bounds = list.GetItemRectangle(row);
-                int x = bounds.X + bounds.Width / 2, y = bounds.Y + bounds.Height / 2;
-                Raise(list, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
+                Point point = Middle(list.GetItemRectangle(row));
+                ToolStripDropDown dropDown = ((ToolStripDropDownItem)Item(key)).DropDown;
+                point = dropDown.PointToClient(list.PointToScreen(point));
+                Control shown = At(dropDown, ref point);
+                Raise(shown, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, point.X, point.Y, 0));
                 string text = DropDownControls(key).OfType<TextBox>().Single().Text;
-                Raise(list, typeof(Control), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                Raise(shown, typeof(Control), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
                 return text;
             });
         }
@@ -328,6 +331,62 @@ namespace Tests
                 Raise(item, typeof(ToolStripItem), "OnMouseDown", right);
                 Raise(item, typeof(ToolStripItem), "OnMouseUp", right);
             }));
+        }
+
+        /// <summary>
+        /// A press of the button where the item showing the tool is on its strip, in its middle or on
+        /// its arrow part (the right edge), through the strip's own mouse handling.
+        /// </summary>
+        internal IAsyncResult StartPress(string key, MouseButtons button, bool arrow = false)
+        {
+            return Window.BeginInvoke(new MethodInvoker(() =>
+            {
+                ToolStripItem item = Item(key);
+                Point point = Middle(item.Bounds);
+                Press(item.Owner, arrow ? new Point(item.Bounds.Right - 3, point.Y) : point, button);
+            }));
+        }
+
+        /// <summary>
+        /// Opens the popup with a press on its arrow and presses the entry where the drop-down shows it.
+        /// </summary>
+        internal void Choose(string popupKey, string key)
+        {
+            Finish(StartPress(popupKey, MouseButtons.Left, true));
+            Assert.True(Run(() => ((ToolStripDropDownItem)Item(popupKey)).DropDown.Visible));
+            Run(() => Press(Item(key, popupKey).Owner, Middle(Item(key, popupKey).Bounds), MouseButtons.Left));
+        }
+
+        /// <summary>
+        /// A press and release of the button at the point of the control, as the user makes it: the
+        /// control shown there gets the mouse (At).
+        /// </summary>
+        internal static void Press(Control control, Point point, MouseButtons button)
+        {
+            control = At(control, ref point);
+            Raise(control, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, point.X, point.Y, 0));
+            Raise(control, typeof(Control), "OnMouseDown", new MouseEventArgs(button, 1, point.X, point.Y, 0));
+            Raise(control, typeof(Control), "OnMouseUp", new MouseEventArgs(button, 1, point.X, point.Y, 0));
+        }
+
+        /// <summary>
+        /// The innermost control shown at the point of the control (within each one's client area),
+        /// with the point made its own.
+        /// </summary>
+        internal static Control At(Control control, ref Point point)
+        {
+            Control child;
+            while (control.ClientRectangle.Contains(point) && (child = control.GetChildAtPoint(point, GetChildAtPointSkip.Invisible)) != null)
+            {
+                point = child.PointToClient(control.PointToScreen(point));
+                control = child;
+            }
+            return control;
+        }
+
+        internal static Point Middle(Rectangle bounds)
+        {
+            return new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
         }
 
         /// <summary>

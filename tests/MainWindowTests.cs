@@ -358,6 +358,11 @@ namespace Tests
             // Any other count of parts goes into X only.
             Assert.Equal(new[] { "Ready", "7\t8", "-2", "3" }, panels(w => w.StatusCoord = "7\t8"));
             Assert.Equal(new[] { "Ready", "", "", "" }, panels(w => w.StatusCoord = null));
+
+            // The pointer's position over a view.
+            host.Click("New");
+            MDIChild view = host.ActiveView;
+            Assert.Equal(new[] { "Ready", "12", "34", "0" }, panels(w => MainWindowHost.Raise(view, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 12, 34, 0))));
         }
 
         // ---------------- Settings ----------------

@@ -551,10 +551,10 @@ namespace Brivelin.CyApp
 
             try
             {
-                // ToolValueChanged events are suppressed so that a change made in code does not
+                // ToolClick events are suppressed so that a change made in code does not
                 // run the user click handlers. The finally block enables them again even on
                 // failure.
-                this.MainToolbarsManager.EventManager.SetEnabled(ToolbarEventIds.ToolValueChanged, false);
+                this.MainToolbarsManager.EventManager.SetEnabled(ToolbarEventIds.ToolClick, false);
 
                 StateButtonTool tool = GetStateButtonTool(this.MainToolbarsManager.Tools, toolKey);
                 if (tool != null)
@@ -562,7 +562,7 @@ namespace Brivelin.CyApp
             }
             finally
             {
-                this.MainToolbarsManager.EventManager.SetEnabled(ToolbarEventIds.ToolValueChanged, true);
+                this.MainToolbarsManager.EventManager.SetEnabled(ToolbarEventIds.ToolClick, true);
             }
         }
 

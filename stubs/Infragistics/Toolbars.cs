@@ -272,6 +272,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private ImageList imageListSmall;
         private bool initializing;
         private int updateCount;
+        private bool raisingToolClick;
         private ToolbarsUI ui;
 
         public UltraToolbarsManager(IContainer container)
@@ -424,8 +425,32 @@ namespace Infragistics.Win.UltraWinToolbars
         internal void OnToolClick(ToolClickEventArgs e)
         {
             ActiveTool = e.Tool;
-            if (EventManager.IsEnabled(ToolbarEventIds.ToolClick))
+            if (!EventManager.IsEnabled(ToolbarEventIds.ToolClick))
+                return;
+            bool raising = raisingToolClick;
+            raisingToolClick = true;
+            try
+            {
                 ToolClick?.Invoke(this, e);
+            }
+            finally
+            {
+                raisingToolClick = raising;
+            }
+        }
+
+        /// <summary>
+        /// A state button's Checked was changed in code: raises ToolClick for it, unless a ToolClick
+        /// is being raised already (its handler checks other tools). A popup entry that no click has
+        /// reached yet counts as reached through its popup's instance on a toolbar.
+        /// </summary>
+        internal void OnCheckedInCode(StateButtonTool tool)
+        {
+            if (raisingToolClick || !EventManager.IsEnabled(ToolbarEventIds.ToolClick))
+                return;
+            if (tool.DisplayOwner == null && tool.Collection?.Owner is PopupMenuTool popup)
+                tool.DisplayOwner = InstancesOf(popup.Key).Find(instance => instance.Collection.Owner is UltraToolbar);
+            OnToolClick(new ToolClickEventArgs(tool, null));
         }
 
         internal void OnToolValueChanged(ToolBase tool)

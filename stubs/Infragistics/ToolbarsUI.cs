@@ -132,7 +132,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 int width = 0;
                 foreach (ToolStripItem item in strip.Items)
                     width = Math.Max(width, item.GetPreferredSize(Size.Empty).Width + item.Margin.Horizontal);
-                size.Width = Math.Max(size.Width, width + strip.Padding.Horizontal + 2);
+                // Without items Mono prefers the strip's own width plus its padding, which would
+                // widen it on every layout: it keeps its width.
+                size.Width = width > 0 ? Math.Max(size.Width, width + strip.Padding.Horizontal + 2) : strip.Width;
             }
             return size;
         }
@@ -150,6 +152,21 @@ namespace Infragistics.Win.UltraWinToolbars
         }
 
         public UltraToolbar Toolbar { get; }
+    }
+
+    /// <summary>
+    /// The split button of a segmented tool. Mono's DropDownButtonBounds starts at the strip's top
+    /// while the mouse position is in strip coordinates; a press on the arrow part is moved into it.
+    /// </summary>
+    internal sealed class SegmentedButton : ToolStripSplitButton
+    {
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            Rectangle arrow = DropDownButtonBounds;
+            if (e.X >= arrow.Left && e.X < arrow.Right)
+                e = new MouseEventArgs(e.Button, e.Clicks, e.X, arrow.Top + e.Y - Bounds.Top, e.Delta);
+            base.OnMouseDown(e);
+        }
     }
 
     /// <summary>
@@ -384,7 +401,8 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             List<Entry> entries = BuildEntries(tools, mode, parent);
             StripContent content = strip.Tag as StripContent;
-            if (content == null || !SameEntries(content.Entries, entries))
+            bool rebuilt = content == null || !SameEntries(content.Entries, entries);
+            if (rebuilt)
             {
                 strip.SuspendLayout();
                 int index = strip.Items.Count;
@@ -411,6 +429,9 @@ namespace Infragistics.Win.UltraWinToolbars
             }
             foreach (ToolStripItem item in content.Items)
                 Sync(item, mode, depth);
+            // New items get their texts and images only now; the strip is laid out with them.
+            if (rebuilt)
+                strip.PerformLayout();
         }
 
         private static bool SameEntries(List<Entry> a, List<Entry> b)
@@ -503,10 +524,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 item = new ToolStripMenuItem();
             else if (tool is PopupMenuTool popup)
                 item = !bar ? new ToolStripMenuItem()
-                    : popup.DropDownArrowStyle == DropDownArrowStyle.Segmented ? new ToolStripSplitButton()
+                    : popup.DropDownArrowStyle == DropDownArrowStyle.Segmented ? new SegmentedButton()
                     : (ToolStripItem)new ToolStripDropDownButton();
             else if (bar && tool is PopupControlContainerTool container && (containerDropDown = GetContainerDropDown(container)) != null)
-                item = container.DropDownArrowStyle == DropDownArrowStyle.Standard ? new ToolStripDropDownButton() : (ToolStripItem)new ToolStripSplitButton();
+                item = container.DropDownArrowStyle == DropDownArrowStyle.Standard ? new ToolStripDropDownButton() : (ToolStripItem)new SegmentedButton();
             else if (tool is ComboBoxTool)
                 item = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDown };
             else if (HasChildren(entry, mode))
@@ -523,7 +544,11 @@ namespace Infragistics.Win.UltraWinToolbars
             if (containerDropDown != null)
                 ((ToolStripDropDownItem)item).DropDown = containerDropDown;
             if (item is ToolStripComboBox combo)
+            {
                 combo.SelectedIndexChanged += OnComboSelectedIndexChanged;
+                // Mono does not pass the box's own mouse events on to the item.
+                combo.ComboBox.MouseUp += (sender, e) => OnItemMouseUp(combo, e);
+            }
             else if (item is ToolStripSplitButton split)
                 split.ButtonClick += OnItemClick;
             else if (!HasChildren(entry, mode))
@@ -686,6 +711,8 @@ namespace Infragistics.Win.UltraWinToolbars
                 return null;
             Control control = found[0];
             control.Parent?.Controls.Remove(control);
+            // Mono leaves the control where the form had it instead of placing it on the host.
+            control.Location = Point.Empty;
             ToolStripControlHost host = new ToolStripControlHost(control)
             {
                 AutoSize = false,
@@ -796,7 +823,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return;
             }
             if (tool is StateButtonTool stateButton)
-                stateButton.Checked = stateButton.InOptionSet || !stateButton.Checked;
+                stateButton.CheckByClick(stateButton.InOptionSet || !stateButton.Checked);
             manager.OnToolClick(new ToolClickEventArgs(tool, null));
         }
 

@@ -332,10 +332,15 @@ namespace Infragistics.Win.UltraWinToolbars
             get { return Root as StateButtonTool ?? this; }
         }
 
+        /// <summary>A change made in code raises the manager's ToolClick for this tool.</summary>
         public bool Checked
         {
             get { return State.isChecked; }
-            set { State.SetChecked(value); }
+            set
+            {
+                if (State.SetChecked(value))
+                    Manager?.OnCheckedInCode(this);
+            }
         }
 
         public string OptionSetKey
@@ -360,10 +365,17 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
-        private void SetChecked(bool value)
+        /// <summary>Sets the state as a click does (the click raises ToolClick itself).</summary>
+        internal void CheckByClick(bool value)
+        {
+            State.SetChecked(value);
+        }
+
+        /// <summary>True when the state changed.</summary>
+        private bool SetChecked(bool value)
         {
             if (isChecked == value)
-                return;
+                return false;
             isChecked = value;
             if (value && InOptionSet)
             {
@@ -375,6 +387,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
             }
             OnChanged();
+            return true;
         }
     }
 

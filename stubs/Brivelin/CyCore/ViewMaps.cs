@@ -223,8 +223,13 @@ namespace Brivelin.CyCore
         {
         }
 
+        /// <summary>
+        /// Shows the pointer's position in the view in the main window's coordinate panels (the
+        /// stand-in computes no world coordinates).
+        /// </summary>
         public void OnMouseMove(object sender, MouseEventArgs e)
         {
+            Application.NotifyMainWindow(w => w.StatusCoord = e.X + "\t" + e.Y + "\t0");
         }
 
         public void OnMouseUp(object sender, MouseEventArgs e, ContextMenu contextMenu)
