@@ -242,10 +242,10 @@ namespace CyroLor
             if (myListBox.Items.Count == 0)
                 return;
 
+            // The chosen row is the last of the selected rows 0..n; SelectedIndex later returns
+            // this remembered index rather than the live selection.
+            lastSelectedIndex = myListBox.SelectedIndices.Count - 1;
             myListBox.SelectionMode = SelectionMode.One;
-
-            // SelectedIndex later returns this remembered index rather than the live selection.
-            lastSelectedIndex = myListBox.SelectedIndex;
 
             if (Button_Click != null)
                 Button_Click(sender, e);
