@@ -117,8 +117,8 @@ namespace CyroLor.SceneObjects
 		/// <summary> Initializes the texture and material arrays. </summary>		
 		protected void InitMatTexArray()
 		{
-			// Two slots each: index 0 is the first child and index 1 the second child; inside a
-			// slot, 0 holds the short path and 1 the full path.
+			// Two slots each: index 0 is the outer side (child 0) and index 1 the inner side
+			// (child 2); inside a slot, 0 holds the short path and 1 the full path.
 			texturePaths = new string[2][];
 			materialPaths = new string[2][];
 
@@ -135,9 +135,9 @@ namespace CyroLor.SceneObjects
 				}
 				else
 				{
-					// Children 0 and 1 must exist on the node, because GetChild(i) is dereferenced
-					// with no null check.
-					ISceneNode currentChild = sceneObj.GetChild(i);
+					// Children 0 and 2 must exist on the node, because GetChild(i * 2) is
+					// dereferenced with no null check.
+					ISceneNode currentChild = sceneObj.GetChild(i * 2);
 					// The short path strips the texture directory plus a backslash, so a texture
 					// stored outside that directory keeps its full name in both slots.
 					texturePaths[i][0] = currentChild.Material.BaseTexture != null ? currentChild.Material.BaseTexture.Name.Replace(curTexDir + "\\", "") : String.Empty;
