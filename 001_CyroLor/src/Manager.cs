@@ -2014,6 +2014,7 @@ namespace CyroLor
 
 					fixHeightOnPaste = false;
 					curFitment.PlaceVertical(0, false);
+					curFitment.SetPosition();
 					MakeUndo(UndoType.Insert, 0, curFitment, 1);
 				}
 				if (copyHeight)
