@@ -657,11 +657,11 @@ namespace CyroLor
         }
 
         /// <summary>
-        /// The id is reset to 0, so this step's next RemoveMeasurement targets index 0.
+        /// The measurement goes back at the end, so this step's next RemoveMeasurement takes it.
         /// </summary>
         private void coInsertMeasurement(IBrivelinPreview cygIcon)
         {
-            _measurementId = 0;
+            _measurementId = cygIcon.MeasurementCount;
             cygIcon.AddMeasurement(_measurementNode, _measurementPosition[0], _measurementLine, _measurementPosition[1]);
             cygIcon.Redraw();
         }
