@@ -202,7 +202,7 @@ namespace Tests
         }
 
         [Fact]
-        public void FitmentInsertedFromTheViewerIsPlacedByAClick()
+        public void FitmentInsertedFromTheViewerIsPlacedByAClickAndStaysThereSavedLoadedAndScaled()
         {
             manager.GetPosition += delegate { manager.MoveToMouse(At(-1, 1)); };
 
@@ -215,6 +215,17 @@ namespace Tests
             Assert.Equal(1, table.WorldPosition.y, 6);
             Assert.Equal(0, table.SceneObj.WorldBounds.BoxMin.z, 6);
             Assert.Equal("AddUndoEntry Table - Insert", history.Last());
+
+            manager.Project.Customer = new Customers();
+            manager.Project.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            manager.SaveProject();
+            Manager loaded = CyroLorHost.NewManagerOnForm();
+            loaded.LoadProject(manager.Project.FileName);
+            Assert.Equal(Round(table.WorldPosition), Round(((SceneFitment)loaded.Project.Fitments[1]).WorldPosition));
+            manager.ScaleFitment(1600, 800, 750);
+            Assert.Equal(-1, table.WorldPosition.x, 6);
+            Assert.Equal(1, table.WorldPosition.y, 6);
+            Assert.Equal(0, table.SceneObj.WorldBounds.BoxMin.z, 6);
         }
 
         [Fact]
@@ -567,6 +578,54 @@ namespace Tests
             Assert.Equal(new Vector3(3, 0, 0), point2);
             Assert.Equal("1001", ((SceneFitment)loaded.Project.Fitments.GetObjectBySceneNodeGuid(node1.GUID)).ArtNr);
             Assert.Same(loaded.Project.BaseArea.SceneObj, node2);
+        }
+
+        [Fact]
+        public void WallFacesShowTheirTexturesAgainAfterSaveAndLoad()
+        {
+            AddRoom();
+            Drop(Path.Combine("Textures", "wood.png"), 0, 1.5);
+            Func<Manager, string[]> faces = m => m.Project.Walls.Cast<SceneWall>()
+                .SelectMany(w => Enumerable.Range(0, 4).Select(i => Path.GetFileName(w.SceneObj.GetChild(i).Material.BaseTexture.Name))).ToArray();
+            Assert.Equal(new[] { "outerwall.png", "outerwall.png", "wood.png", "wood.png" }, faces(manager).Take(4));
+            Assert.Equal("wall.png", faces(manager)[6]);
+
+            manager.Project.Customer = new Customers();
+            manager.Project.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            manager.SaveProject();
+            Manager loaded = CyroLorHost.NewManagerOnForm();
+            loaded.LoadProject(manager.Project.FileName);
+
+            Assert.Equal(faces(manager), faces(loaded));
+        }
+
+        [Fact]
+        public void UndoAndRedoOfAMeasurementTakeTheOneTheyPutBack()
+        {
+            Func<string> measurements = () => string.Join(" ", Enumerable.Range(0, manager.Preview.MeasurementCount).Select(i =>
+            {
+                ISceneNode node1 = null, node2 = null;
+                Vector3 point1 = new Vector3();
+                manager.Preview.GetMeasurement(i, ref node1, point1, ref node2, new Vector3());
+                return "ABC"[(int)point1.x];
+            }));
+            // What a host does when the viewer reports a measurement picked by the user.
+            for (int i = 0; i < 3; i++)
+            {
+                manager.Preview.AddMeasurement(null, new Vector3(i, 0, 0), null, new Vector3(i, 1, 0));
+                manager.MakeUndo(UndoType.InsertMeasure, -1, manager.Project.BaseArea, 1);
+            }
+
+            manager.Undo();
+            manager.Redo();
+            manager.Undo();
+            Assert.Equal("A B", measurements());
+            manager.Redo();
+            manager.SelectedMeasure.Add(1);
+            manager.DeleteMeasurement();
+            manager.Undo();
+            manager.Redo();
+            Assert.Equal("A C", measurements());
         }
 
         [Fact]

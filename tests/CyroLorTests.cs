@@ -357,6 +357,7 @@ namespace Tests
                 Assert.True(button.Enabled);
                 button.PerformClick();
                 Assert.Equal(1, clicks);
+                Assert.Equal(1, history.SelectedIndex);
                 Assert.False(button.Enabled);
 
                 history.Clear();
