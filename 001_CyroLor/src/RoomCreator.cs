@@ -8,6 +8,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyUtil;
+using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 

@@ -1,3 +1,4 @@
+using Brivelin.CyGUI;
 using Brivelin.CyVisu.Public;
 using System.Collections;
 namespace CyroLor

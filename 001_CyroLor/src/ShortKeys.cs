@@ -1,3 +1,4 @@
+using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
+using Brivelin.CyUtil;
 
 namespace Brivelin.CyApp
 {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
+using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
@@ -14,6 +15,7 @@ using Brivelin.CyUtil;
 using Brivelin.CyUtil.Configuration;
 using Brivelin.CyUtil.IO;
 using Brivelin.CyUtil.Update;
+using Brivelin.CyUtil.Windows.Forms;
 using Brivelin.CyUtil.Win32;
 
 using Brivelin.CyGUI;
@@ -23,6 +25,7 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Licensing;
 
+using Brivelin.CyDocMan;
 
 using Brivelin.CyVisu;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Brivelin.CyCore;
+using Brivelin.CyDocMan;
 using Brivelin.CyUtil;
 using Infragistics.Win.UltraWinToolbars;
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Brivelin.CyDocMan;
 using Brivelin.CyCore;
 
+using Infragistics.Win;
 
 namespace Brivelin.CyApp
 {

@@ -3,11 +3,15 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
+using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 using Brivelin.CyCore;
+using Brivelin.CyCatalog;
 using Brivelin.CyUtil;
 using Brivelin.CyUtil.IO;
+using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 
 namespace Brivelin.CyApp

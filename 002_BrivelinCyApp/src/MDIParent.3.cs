@@ -12,6 +12,7 @@ using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.PlugIn;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinDock;
 using Application = Brivelin.CyCore.Application;
 #endregion Using directives

@@ -5,9 +5,12 @@ using Brivelin.CyUtil;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.PlugIn;
+using Brivelin.CyGUI;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
+using CyAppGUI=Brivelin.CyGUI;
 
 
 namespace Brivelin.CyApp

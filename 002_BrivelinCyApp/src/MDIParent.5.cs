@@ -18,6 +18,7 @@ using Appearance = Infragistics.Win.Appearance;
 using ToolClickEventHandler = Brivelin.CyCore.PlugIn.ToolClickEventHandler;
 
 using Brivelin.CyCore;
+using Brivelin.Cy3DLibrary;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.Export;
@@ -27,6 +28,7 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyUtil;
 using Brivelin.CyUtil.IO;
 using Brivelin.CyUtil.Win32;
+using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
 
 namespace Brivelin.CyApp

@@ -6,10 +6,14 @@ namespace Brivelin.CyApp
     using System.Drawing.Drawing2D;
     using System.Timers;
     using System.Windows.Forms;
+    using Brivelin.CyAEC;
     using Brivelin.CyCore;
     using Brivelin.CyCore.PlugIn;
+    using Brivelin.CyDocMan;
     using Brivelin.CyUtil;
+    using Brivelin.CyVisu;
     using Infragistics.Win;
+    using Infragistics.Win.UltraWinStatusBar;
     using Infragistics.Win.UltraWinTabbedMdi;
     using Infragistics.Win.UltraWinToolbars;
 

@@ -9,6 +9,7 @@ using System.Runtime.Serialization.Formatters;
 using System.Windows.Forms;
 
 using Infragistics.Win;
+using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;

@@ -11,13 +11,16 @@ using Brivelin.CyCore.Measurement;
 using Brivelin.CyCore.Measuring;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Text;
+using Brivelin.CyCore.Guides;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Editing.AssignProperties;
 using Brivelin.CyCore.Tools.MultiCopy;
 using Brivelin.CyCore.Sections;
 using Brivelin.CyCore.Graphics3D;
+using Brivelin.CyCore.Licensing;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyUtil;
+using Brivelin.CyMath;
 using Brivelin.CyVisu.Public;
 
 using Infragistics.Win;

@@ -1,5 +1,6 @@
 #region --- using directives ---
 
+using Brivelin.CyAEC;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Graphics3D;

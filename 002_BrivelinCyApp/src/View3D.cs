@@ -5,6 +5,7 @@ namespace Brivelin.CyApp
     using System.Drawing;
     using System.Windows.Forms;
 
+    using Brivelin.CyVisu;
     using Brivelin.CyDocMan;
     using Brivelin.CyGUI.Base;
     using Brivelin.CyCore;

@@ -2,6 +2,7 @@ using System;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
+using Brivelin.CyVisu.Public;
 
 namespace CyroLor.Geo
 {

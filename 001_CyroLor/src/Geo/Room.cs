@@ -1,4 +1,7 @@
 using System;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo3D;
 
 using CyroLor.Project;
 using CyroLor.SceneObjects;

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyUtil;
 using Brivelin.CyVisu.Public;

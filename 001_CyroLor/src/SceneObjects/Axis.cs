@@ -1,4 +1,5 @@
 using CyroLor.Project;
+using Brivelin.CyVisu;
 
 namespace CyroLor.SceneObjects
 {

@@ -1,5 +1,7 @@
 using System;
+using Brivelin.CyMath;
 using Brivelin.Preview;
+using Brivelin.CyVisu.Public;
 using CyroLor;
 using CyroLor.Project;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
+using Brivelin.CyMath.Geo2D;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 using CyroLor.Project;

@@ -1,6 +1,7 @@
 using System;
 using Brivelin.Preview;
 using Brivelin.CyMath;
+using Brivelin.CyVisu.Public;
 using CyroLor;
 using CyroLor.Project;
 using System.Collections.Generic;

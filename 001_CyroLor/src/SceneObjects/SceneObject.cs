@@ -7,6 +7,7 @@ using System.IO;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
+using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 using CyroLor.Project;

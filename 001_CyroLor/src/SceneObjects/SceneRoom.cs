@@ -1,4 +1,6 @@
 using System;
+using Brivelin.CyMath;
+using Brivelin.Preview;
 using CyroLor.Project;
 using System.Collections.Generic;
 using CyroLor.SceneObjects;

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using Brivelin.CyMath;
+using Brivelin.Preview;
 using CyroLor.Project;
 using Brivelin.CyVisu.Public;
 using CyroLor.SceneObjects;

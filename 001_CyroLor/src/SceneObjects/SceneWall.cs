@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
+using Brivelin.CyGUI;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 using CyroLor.Geo;

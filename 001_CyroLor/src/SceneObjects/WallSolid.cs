@@ -1,3 +1,7 @@
+using Brivelin.CyMath.Geo3D;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath;
 
 namespace CyroLor.SceneObjects
 {
