@@ -203,6 +203,7 @@ namespace Tests
             ToolsData second = PlugInTool(calls, "Second way", ToolsData.TypeOfTool.UsedToBeCheckButton);
             ToolsData walls = PlugInTool(calls, "Walls", ToolsData.TypeOfTool.StateButton, first, second);
             ToolsData plain = PlugInTool(null, "Plain", ToolsData.TypeOfTool.Button);
+            plain.SubOrHowTools = new ToolsDataList();
             walls.ToolRightClickHandler = (v, parent) => calls.Add(Tuple.Create("Walls right", v, parent));
             CategoryToolsData category = PlugInCategory(calls, "Plug-in building", walls, plain);
             category.CategoryToolRightClickHandler = (v, parent) => calls.Add(Tuple.Create("Plug-in building right", v, parent));

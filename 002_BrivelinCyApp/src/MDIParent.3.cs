@@ -659,7 +659,7 @@ namespace Brivelin.CyApp
                             // Sub tools come in two shapes. Those with their own SubOrHowTools are
                             // searched one level deeper, and the rest are compared directly.
                             // Nesting below two levels is never searched.
-                            foreach (ToolsData sub in td.SubOrHowTools ?? new ToolsDataList())
+                            foreach (ToolsData sub in td.SubOrHowTools)
                             {
                                 if (sub.SubOrHowTools != null)
                                 {
