@@ -328,11 +328,6 @@ namespace Brivelin.CyCore
 
         public List<IView> Views { get; private set; }
 
-        public IList<ViewMan> ViewMans
-        {
-            get { return viewMans.AsReadOnly(); }
-        }
-
         public BaseObjectCollList SelectedObjects { get; private set; }
 
         /// <summary>

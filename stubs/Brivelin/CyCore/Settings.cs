@@ -98,15 +98,8 @@ namespace Brivelin.CyCore.Settings
         [Browsable(false)]
         public bool ShowCommon { get; set; }
 
-        /// <summary>
-        /// Whether the update settings were added (AppendUpdateSettings).
-        /// </summary>
-        [Browsable(false)]
-        public bool HasUpdateSettings { get; private set; }
-
         public void AppendUpdateSettings()
         {
-            HasUpdateSettings = true;
         }
     }
 
@@ -180,17 +173,6 @@ namespace Brivelin.CyCore.Settings
     /// </summary>
     public class SunAndMoonData : BaseProperties
     {
-        public SunAndMoonData()
-        {
-            Date = DateTime.Today.AddHours(12);
-        }
-
-        public DateTime Date { get; set; }
-
-        public double Latitude { get; set; }
-
-        public double Longitude { get; set; }
-
         public void ApplyToViewMap(ViewMap3D viewMap)
         {
             if (viewMap != null)
@@ -213,20 +195,5 @@ namespace Brivelin.CyCore.Settings
 
     public class WalkthroughSettings : BaseProperties
     {
-        public WalkthroughSettings()
-        {
-            EyeHeight = 1.7;
-            Speed = 1.0;
-        }
-
-        /// <summary>
-        /// Metres.
-        /// </summary>
-        public double EyeHeight { get; set; }
-
-        /// <summary>
-        /// Metres per second.
-        /// </summary>
-        public double Speed { get; set; }
     }
 }

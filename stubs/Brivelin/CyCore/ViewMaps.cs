@@ -163,16 +163,7 @@ namespace Brivelin.CyCore
 
         public BView ViewFoil { get; set; }
 
-        /// <summary>
-        /// The extent given to InitViewMap (null before).
-        /// </summary>
-        public Vector3 ExtentMin { get; private set; }
-
-        public Vector3 ExtentMax { get; private set; }
-
         public bool IsActive { get; private set; }
-
-        public bool IsClosed { get; private set; }
 
         public Size ClientSize { get; private set; }
 
@@ -195,8 +186,6 @@ namespace Brivelin.CyCore
 
         public virtual void InitViewMap(Vector3 min, Vector3 max)
         {
-            ExtentMin = new Vector3(min);
-            ExtentMax = new Vector3(max);
         }
 
         public void OnVisibleChanged(object sender, EventArgs e)
@@ -262,7 +251,6 @@ namespace Brivelin.CyCore
 
         public void OnClosed(object sender, EventArgs e)
         {
-            IsClosed = true;
         }
 
         public void OnKeyUp(object sender, KeyEventArgs e)
@@ -444,7 +432,6 @@ namespace Brivelin.CyCore
             Renderer = new Renderer();
             Eye = new Vector3(10, -10, 10);
             Target = new Vector3(0, 0, 0);
-            IsWorldViewAttached = true;
             Application.VisuSettings.View.ApplyToViewMap(this);
         }
 
@@ -489,11 +476,6 @@ namespace Brivelin.CyCore
         public SunAndMoonData SunAndMoon { get; set; }
 
         /// <summary>
-        /// Whether the 3D world is attached to the window (false between Detach and Attach).
-        /// </summary>
-        public bool IsWorldViewAttached { get; private set; }
-
-        /// <summary>
         /// Looks at the middle of the extent from a distance of its diagonal.
         /// </summary>
         public override void InitViewMap(Vector3 min, Vector3 max)
@@ -525,12 +507,10 @@ namespace Brivelin.CyCore
 
         public void DetachWorldViewFromHandle()
         {
-            IsWorldViewAttached = false;
         }
 
         public void AttachWorldViewToWindow()
         {
-            IsWorldViewAttached = true;
         }
 
         public void Raytrace()

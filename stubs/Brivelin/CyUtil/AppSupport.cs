@@ -45,34 +45,21 @@ namespace Brivelin.CyUtil
     }
 
     /// <summary>
-    /// What the program knows of the display: the main window's screen, read again when the
-    /// display changes.
+    /// Takes the program's display notifications (its main window at start, display and desktop
+    /// composition changes); nothing reads them back.
     /// </summary>
     public static class SystemConfig
     {
-        public static Form MainForm { get; private set; }
-
-        public static Rectangle ScreenBounds { get; private set; }
-
-        /// <summary>
-        /// How often the desktop composition changed while the program ran.
-        /// </summary>
-        public static int CompositionChanges { get; private set; }
-
         public static void Initialize(Form mainForm)
         {
-            MainForm = mainForm;
-            OnDisplayChanged(mainForm);
         }
 
         public static void OnDisplayChanged(Form form)
         {
-            ScreenBounds = form == null ? Screen.PrimaryScreen.Bounds : Screen.FromControl(form).Bounds;
         }
 
         public static void OnDwmCompositionChanged()
         {
-            CompositionChanges++;
         }
     }
 

@@ -23,7 +23,6 @@ namespace Brivelin.CyUtil
     ///     &lt;Option Name="TabbedMdiManager" Type="System.Boolean" Value="False" /&gt;
     ///     &lt;Category Name="MRUFile:0"&gt;...&lt;/Category&gt;
     ///   &lt;/Category&gt;&lt;/Categories&gt;
-    ///   &lt;UserCategories&gt;...the same as Categories...&lt;/UserCategories&gt;
     /// &lt;/Configuration&gt;
     /// </code>
     /// Settings are read only; relative paths in them are taken from the file's folder.
@@ -32,7 +31,6 @@ namespace Brivelin.CyUtil
     {
         private static readonly Dictionary<string, string> settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private static readonly CyConfigCategoryCollection categories = new CyConfigCategoryCollection(Save);
-        private static readonly UserConfiguration userConfig = new UserConfiguration(new CyConfigCategoryCollection(Save));
         private static string configFilePath;
 
         /// <summary>
@@ -61,11 +59,6 @@ namespace Brivelin.CyUtil
         public static CyConfigCategoryCollection Categories
         {
             get { return categories; }
-        }
-
-        public static UserConfiguration UserConfig
-        {
-            get { return userConfig; }
         }
 
         /// <summary>
@@ -159,7 +152,6 @@ namespace Brivelin.CyUtil
                     settingsElement.AppendChild(element);
                 }
                 CyConfigXml.Write(root, "Categories", categories);
-                CyConfigXml.Write(root, "UserCategories", userConfig.Categories);
                 xml.Save(ConfigFilePath);
             }
             catch (Exception exception)
@@ -183,7 +175,6 @@ namespace Brivelin.CyUtil
                 if (withCategories)
                 {
                     CyConfigXml.Read(root["Categories"], categories);
-                    CyConfigXml.Read(root["UserCategories"], userConfig.Categories);
                 }
             }
             catch (Exception exception)
@@ -191,19 +182,6 @@ namespace Brivelin.CyUtil
                 Logging.Log(null, "GlobalConfig.Read", exception, LoggingType.Warning);
             }
         }
-    }
-
-    /// <summary>
-    /// The user's own configuration categories (kept in the same file as the global ones).
-    /// </summary>
-    public class UserConfiguration
-    {
-        internal UserConfiguration(CyConfigCategoryCollection categories)
-        {
-            Categories = categories;
-        }
-
-        public CyConfigCategoryCollection Categories { get; private set; }
     }
 }
 

@@ -141,14 +141,6 @@ namespace Brivelin.CyUtil.IO
 
         public DefaultPathList DefaultPaths { get; private set; }
 
-        /// <summary>
-        /// The extensions of the loaders, as of the last IOManager.UpdateSupportedFileTypes.
-        /// </summary>
-        public IList<string> SupportedExtensions
-        {
-            get { return supportedExtensions.AsReadOnly(); }
-        }
-
         public bool IsSupportedFileType(string path)
         {
             if (string.IsNullOrEmpty(path))
