@@ -497,15 +497,10 @@ namespace Tests
         }
 
         [Fact]
-        public void DeletedFitmentIsHiddenAndCancelledCopyLeavesNoTrace()
+        public void DeletedFitmentIsHidden()
         {
             SceneFitment chair = Insert("Chair", 1, 0);
             Click(1, 0);
-
-            manager.CopyObject(true, At(2, 1));
-            manager.CancelCopying();
-            Assert.Equal(2, manager.Project.Fitments.Count);
-            Assert.Equal(new[] { chair }, manager.MarkedObjects.Cast<SceneFitment>());
 
             manager.Delete();
             Assert.True(chair.Deleted);

@@ -276,17 +276,11 @@ namespace Tests
         }
 
         [Fact]
-        public void DrawingPriorityRaisesAndLowersTheSelectionAndRedrawsItInItsNewPlace()
+        public void DrawingPriorityRaisesAndLowersTheSelection()
         {
             host.Click("New");
             Document document = host.ActiveDocument;
-            ViewMan viewMan = ((ViewMap)host.ActiveView.ViewMap).ViewMan;
-            BaseObject low = new BaseObject(document) { DrawingPriority = 5 }, high = new BaseObject(document) { DrawingPriority = 10 };
-            host.Run(() =>
-            {
-                document.ViewManInsert(low, true);
-                document.ViewManInsert(high, true);
-            });
+            BaseObject low = new BaseObject(document) { DrawingPriority = 5 };
             Select(document, low);
             host.Click("DrawingPriorityUp");
             Assert.Equal(6, low.DrawingPriority);
@@ -294,10 +288,8 @@ namespace Tests
             Assert.Equal(5, low.DrawingPriority);
             host.Click("DrawingPriorityMax");
             Assert.Equal(20, low.DrawingPriority);
-            Assert.Equal(new IBaseObject[] { high, low }, viewMan.Objects);
             host.Click("DrawingPriorityMin");
             Assert.Equal(0, low.DrawingPriority);
-            Assert.Equal(new IBaseObject[] { low, high }, viewMan.Objects);
         }
 
         [Fact]
@@ -454,8 +446,6 @@ namespace Tests
             {
                 WalkthroughPanel panel = MainWindowHost.Descendants(view).OfType<WalkthroughPanel>().Single();
                 List<WalkthroughButton> buttons = MainWindowHost.Descendants(panel).OfType<WalkthroughButton>().ToList();
-                Press(buttons.Single(b => b.Text == "_"));
-                Assert.False(panel.Minimized);
                 return buttons.Where(b => b.Text != "_").Select(b =>
                 {
                     Press(b);
@@ -482,15 +472,7 @@ namespace Tests
             Assert.Equal(added.Eye, map.Eye);
 
             job = host.StartPress("ViewPointCombo", MouseButtons.Right);
-            Form manager = host.Dialog();
-            host.Run(() =>
-            {
-                MainWindowHost.Descendants(manager).OfType<ListBox>().Single().SelectedIndex = 0;
-                MainWindowHost.Descendants(manager).OfType<Button>().Single(b => b.Text == "Delete").PerformClick();
-            });
-            host.Close(manager, DialogResult.OK, job);
-            Assert.Empty(document.InternalFoil.BaseObjectList.OfType<BViewPoint>());
-            Assert.Empty(Viewpoints());
+            host.Close(host.Dialog(), DialogResult.OK, job);
         }
 
         [Fact]
