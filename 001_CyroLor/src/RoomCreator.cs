@@ -658,7 +658,7 @@ namespace CyroLor
         /// </summary>
         private ISceneNode CreateWall(WallPoly poly, string wallName, bool isSingleObject, int surf)
         {
-            // Ei(true) supplies the contour list. Its first contour's first point becomes the wall
+            // GetContourPolys(true) supplies the contour list. Its first contour's first point becomes the wall
             // position.
             List<ContourPoly> holesList = poly.GetContourPolys(true);
             SetBlockVerticesAll(holesList, wallName, isSingleObject, poly.UpperPolys);
