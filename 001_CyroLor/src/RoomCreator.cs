@@ -658,8 +658,8 @@ namespace CyroLor
         /// </summary>
         private ISceneNode CreateWall(WallPoly poly, string wallName, bool isSingleObject, int surf)
         {
-            // GetContourPolys(true) supplies the contour list. Its first contour's first point becomes the wall
-            // position.
+            // GetContourPolys(true) supplies the contour list. Its first contour's first point
+            // becomes the wall position.
             List<ContourPoly> holesList = poly.GetContourPolys(true);
             SetBlockVerticesAll(holesList, wallName, isSingleObject, poly.UpperPolys);
 

@@ -272,8 +272,8 @@ namespace CyroLor.Geo
 
       #region Hilfsmethoden
       /// <summary>
-      /// Shifts both lines by calcPoint(_depth) and returns where the shifted lines meet, or null when they
-      /// do not.
+      /// Shifts both lines by calcPoint(_depth) and returns where the shifted lines meet, or null
+      /// when they do not.
       /// </summary>
       Vector2 GetIntersectedPoint(WallLine line1, WallLine line2)
       {

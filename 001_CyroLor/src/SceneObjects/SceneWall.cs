@@ -270,8 +270,8 @@ namespace CyroLor.SceneObjects
 		/// <param name="projectData"> carrier of the data. </param>		
 		public override void WriteData(ProjectData projectData)
 		{
-			// WriteData needs a wall poly; GetContourPolys(false) is expected to give the outer contour at
-			// index 0 and the inner one at index 1.
+			// WriteData needs a wall poly; GetContourPolys(false) is expected to give the outer
+			// contour at index 0 and the inner one at index 1.
 			ContourPoly cp = wallPoly.GetContourPolys(false)[0];
 			for (int i = 0; i < cp.PointCount; i++)
 			{

@@ -169,7 +169,7 @@ namespace Brivelin.CyCore.Settings
     }
 
     /// <summary>
-    /// Where and when the sun and moon are; ApplyToViewMap gives them to a view.
+    /// The sun and moon settings; ApplyToViewMap gives them to a view.
     /// </summary>
     public class SunAndMoonData : BaseProperties
     {
