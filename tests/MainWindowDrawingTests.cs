@@ -448,7 +448,7 @@ namespace Tests
                 List<WalkthroughButton> buttons = MainWindowHost.Descendants(panel).OfType<WalkthroughButton>().ToList();
                 return buttons.Where(b => b.Text != "_").Select(b =>
                 {
-                    Press(b);
+                    MainWindowHost.Press(b, new Point(1, 1), MouseButtons.Left);
                     return map.LastCall.Name;
                 }).ToList();
             });
@@ -987,13 +987,6 @@ namespace Tests
         private List<string> Viewpoints()
         {
             return host.Run(() => ((ToolStripComboBox)host.Item("ViewPointCombo")).Items.Cast<ValueListItem>().Select(i => i.DisplayText).ToList());
-        }
-
-        // A press and release of the walkthrough button.
-        private static void Press(WalkthroughButton button)
-        {
-            MainWindowHost.Raise(button, typeof(Control), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
-            MainWindowHost.Raise(button, typeof(Control), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
         }
 
         private static void AssertCall(CommandCall call, string name, params object[] arguments)

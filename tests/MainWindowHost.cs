@@ -354,7 +354,11 @@ namespace Tests
         {
             Finish(StartPress(popupKey, MouseButtons.Left, true));
             Assert.True(Run(() => ((ToolStripDropDownItem)Item(popupKey)).DropDown.Visible));
-            Run(() => Press(Item(key, popupKey).Owner, Middle(Item(key, popupKey).Bounds), MouseButtons.Left));
+            Run(() =>
+            {
+                ToolStripItem item = Item(key, popupKey);
+                Press(item.Owner, Middle(item.Bounds), MouseButtons.Left);
+            });
         }
 
         /// <summary>
