@@ -540,7 +540,7 @@ namespace CyroLor
         private bool mFlgCrossVisible;
         private List<string> mLastFiles = new List<string>(4);
         private string mVideoFile;
-        private string mVideoPath;
+        private string mVideoPath = "Tutorial";
         private string mHelpFile;
         private int mDecPoints;
         #endregion
