@@ -23,14 +23,14 @@ namespace CyGeometry
         private double _distanceXY;
 
         /// <summary>
-        /// Copies neighbours deeply, which recursively copies the whole chain in each direction.
+        /// Shares the neighbour references of the source rather than copying them.
         /// </summary>
         public Line(Line source) : base(source)
         {
             if (source._lastLine != null)
-                _lastLine = new Line(source._lastLine);
+                _lastLine = source._lastLine;
             if (source._nextLine != null)
-                _nextLine = new Line(source._nextLine);
+                _nextLine = source._nextLine;
             _axis = source._axis;
             _axisInterception = source._axisInterception;
             _direction = source._direction;
@@ -63,10 +63,10 @@ namespace CyGeometry
             // infinite or NaN.
             double slope = Util.Abs(((p2.y - p1.y)) / ((p1.x - p2.x)));
             
-            if (p2.y < p1.y && p1.x < p2.x)
+            if ((p2.y < p1.y && p1.x < p2.x) || (p2.y > p1.y && p1.x > p2.x))
                 slope *= -1;
             
-            _axisInterception = (p1.y - (Util.Abs(slope) * p1.x));
+            _axisInterception = (p1.y - (slope * p1.x));
             
             _direction = Direction.Left;
             _axis = Axis.x;
@@ -151,7 +151,7 @@ namespace CyGeometry
         {
              double deltaX = this.p2.x - this.p1.x;
              double deltaY = this.p2.y - this.p1.y;
-             double a = Util.Tan(deltaX / deltaY) * 180.0 / Math.PI;
+             double a = Math.Atan(deltaX / deltaY);
              
              deltaX = Util.Cos(a) * dbl;
              deltaY = Util.Sin(a) * dbl;
