@@ -99,6 +99,7 @@ namespace CyroLor.Geo
                         // the result combines the largest x with the largest y among points
                         // sharing that x.
                         Max.x = Util.Round(tmpMax.x, 3);
+                        Max.y = tmpMax.y;
                         edgeIndex = i;
                     }
 
@@ -346,6 +347,12 @@ namespace CyroLor.Geo
             if (!IsEqual(PolyTools.GetLowerLeftPoint(poly).x, PolyTools.GetUpperLeftPoint(poly, Vector2.unitX).x))
                 return false;
 
+            if (!IsEqual(PolyTools.GetLowerRightPoint(poly).x, PolyTools.GetUpperRightPoint(poly, Vector2.unitX).x))
+                return false;
+
+            if (!IsEqual(PolyTools.GetLowerRightPoint(poly).y, PolyTools.GetLowerLeftPoint(poly).y))
+                return false;
+
 
             return true;
         }
@@ -473,9 +480,9 @@ namespace CyroLor.Geo
                         {
                             if (LowerLeftPoint.y < poly.Points[nextIndex == poly.Points.Count - 1 ? 0 : nextIndex + 1].y)
                             {
-                                // retValue starts as None, and AND with None stays None. That
-                                // leads to the Both return at the end.
-                                retValue = retValue & GableJambType.Left;
+                                // Left is recorded here. A matching right side later turns it
+                                // into Both.
+                                retValue = GableJambType.Left;
                             }
                         }
                     }
@@ -494,7 +501,7 @@ namespace CyroLor.Geo
                         {
                             if (LowerRightPoint.y < poly.Points[prev == 0 ? poly.Points.Count - 1 : prev - 1].y)
                             {
-                                retValue = retValue & GableJambType.Right;
+                                retValue = retValue == GableJambType.None ? GableJambType.Right : GableJambType.Both;
                             }
                         }
                     }
