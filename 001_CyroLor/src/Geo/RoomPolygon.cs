@@ -74,9 +74,8 @@ namespace CyroLor.Geo
             WallLine wallLine1 = null;
             Vector2 newPoint = new Vector2();
             bool bContainerWall = true;
-            // Finds neighbours by matching ends rounded to 3 decimals; wallLine0 and wallLine1
-            // keep the values from the last pass, so the diagonal case below uses the line before
-            // the last one in the list.
+            // Finds neighbours by matching ends rounded to 3 decimals; the diagonal case below
+            // uses the neighbour found as LastLine.
             for (int i = 0; i < _wallLines.Count; i++)
             {
                wallLine0 = _wallLines[i==0?_wallLines.Count-1:i-1];
@@ -167,7 +166,19 @@ namespace CyroLor.Geo
             {
                // For diagonal walls the corner is where the two lines, each shifted by depth,
                // meet; GetIntersectedPoint gives null for parallel lines.
-               newPoint = GetIntersectedPoint(line, wallLine0);
+               if (!bContainerWall)
+               {
+                  Vector2 ip = GetIntersectedPoint(line, line.LastLine);
+                  if (ip != null)
+                  {
+                     newPoint = ip;
+                  }
+                  else
+                  {
+                     Vector2 d = line.calcPoint(depth);
+                     newPoint = new Vector2(line.p1.x + d.x, line.p1.y + d.y);
+                  }
+               }
             }
             _floorPoly.Points.Add(new Vector3(newPoint.x, newPoint.y, 0));
          }
