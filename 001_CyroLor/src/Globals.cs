@@ -134,7 +134,7 @@ namespace CyroLor
             object retValue = null;
 
             // The decimal and double parsing below uses the de-DE culture, so "1,5" reads as 1.5.
-            // If TryParse fails, the value becomes 0 instead of defValue.
+            // If TryParse fails, defValue is returned.
             System.Globalization.CultureInfo enDK = new System.Globalization.CultureInfo("de-DE");
             try
             {
@@ -154,14 +154,18 @@ namespace CyroLor
                 else if (defValue.GetType() == typeof(decimal))
                 {
                     decimal d;
-                    decimal.TryParse(text, System.Globalization.NumberStyles.Number, enDK, out d);
-                    retValue = d;
+                    if (decimal.TryParse(text, System.Globalization.NumberStyles.Number, enDK, out d))
+                        retValue = d;
+                    else
+                        retValue = defValue;
                 }
                 else if (defValue.GetType() == typeof(double))
                 {
                     double d;
-                    double.TryParse(text, System.Globalization.NumberStyles.Number, enDK, out d);
-                    retValue = d;
+                    if (double.TryParse(text, System.Globalization.NumberStyles.Number, enDK, out d))
+                        retValue = d;
+                    else
+                        retValue = defValue;
                 }
                 else if (defValue.GetType() == typeof(byte))
                     retValue = Convert.ToByte(text);
