@@ -1782,7 +1782,14 @@ namespace CyroLor
 			// The window is removed from every list and from the viewer, so it leaves no undo
 			// entry.
 			this.Project.Windows.RemoveAt(curWindow.GroupObjId);
-			this.Project.AllObjects.RemoveAt(curWindow.ObjId);
+			if (curWindow.ObjId == this.Project.AllObjects.Count - 1)
+			{
+				this.Project.AllObjects.RemoveAt(curWindow.ObjId);
+			}
+			else
+			{
+				curWindow.Deleted = true;
+			}
 			markArray.Remove(curWindow);
 			this.Project.SceneNodes[curWindow.ObjId] = null;
 
@@ -2341,6 +2348,11 @@ namespace CyroLor
 				return;
 			}
 
+			if (0 == markArray.Count)
+			{
+				return;
+			}
+
 			ringArray = markArray.Clone();
 			SceneObject obj = (SceneObject)markArray[0];
 			if (obj.Type == ObjType.Fitment)
@@ -2475,8 +2487,7 @@ namespace CyroLor
 
 			// Building a room clears all undo history, since the old entries refer to objects that
 			// were removed.
-			UnRedoEventArgs args = new UnRedoEventArgs(UnRedoState.ClearAll);
-			UnRedoChanged(this, args);
+			ResetUndo();
 		}
 
 		public void MoveWindowVertical(double move)
@@ -3755,7 +3766,14 @@ namespace CyroLor
 		/// </summary>
 		private void RemoveFitment()
 		{
-			this.Project.AllObjects.RemoveAt(curFitment.ObjId);
+			if (curFitment.ObjId == this.Project.AllObjects.Count - 1)
+			{
+				this.Project.AllObjects.RemoveAt(curFitment.ObjId);
+			}
+			else
+			{
+				curFitment.Deleted = true;
+			}
 			this.Project.Fitments.RemoveAt(curFitment.GroupObjId);
 			p.DeleteObject(curFitment.SceneObj);
 			this.Project.SceneNodes[curFitment.ObjId] = null;
