@@ -176,9 +176,9 @@ namespace CyroLor.Project
 							o1 = _allObjects.GetObjectBySceneNodeGuid(s1.Root.GUID);
 						}
 						if(o1 == null) {
-							// This break ends the whole loop, not only this measurement, so none
-							// of the later measurements are written.
-							break;//exit for
+							// This skips only this measurement; the later measurements are still
+							// written.
+							continue;
 						}
 
 						o2 = _allObjects.GetObjectBySceneNodeGuid(s2.GUID);
@@ -189,7 +189,7 @@ namespace CyroLor.Project
 							o2 = _allObjects.GetObjectBySceneNodeGuid(s2.Root.GUID);
 						}
 						if(o2 == null) {
-							break;//exit for
+							continue;
 						}
 					}
 
@@ -618,11 +618,12 @@ namespace CyroLor.Project
 
 		void loadAllBitmaps(List<String> bitmapData)
 		{
-			// Each bitmap is parsed into a new SceneBitmap that is not stored, so the entries in
-			// _bitmaps are not changed here.
+			// Each bitmap is parsed into a new SceneBitmap that is stored in _bitmaps at its
+			// position.
 			for(int dataPos = 0; dataPos < bitmapData.Count; dataPos++) {
 				SceneBitmap bmp = new SceneBitmap();
 				bmp.ReadData(bitmapData[dataPos]);
+				_bitmaps[dataPos] = bmp;
 			}
 		}
 		void loadAllBitmaps(XmlNode dataNode, SceneBitmap[] bmps) {
@@ -807,7 +808,7 @@ namespace CyroLor.Project
 						continue;
 					}
 
-					f.Url = tmpUrl; //new url
+					f.Url = manager.CurDragFile; //new url
 					if(manager.AddObject(ObjType.Fitment, true, manager.CurDragFile)) {
 						manager.CurFitment.ReadData(fitments[i]);
 						manager.CurFitment.Url = f.Url;
