@@ -494,8 +494,8 @@ namespace CyroLor
                 
                 if (windowCount > 0)
                 {
-                    // Once set, _biGlue stays true, so every later wall built by this instance
-                    // also gets window holes on its outer and inner faces.
+                    // While this wall is rebuilt, _biGlue gives its outer and inner faces
+                    // window holes.
                     _biGlue = true;
                     _windows = wall.Windows;
                     _bbCoord = new double[_windows.Count][];
@@ -513,6 +513,7 @@ namespace CyroLor
                 // CreateWall increments _currentSurface, so it is set to this wall's slot first.
                 _currentSurface = wall.GroupObjId;
                 CreateWall(wall.WallPoly, wall.Name, true, 4);
+                _biGlue = false;
                 // This must run after CreateWall: the reveals are attached to child 0 of the new
                 // _Solid.
                 RebuildInnerWalls(wall);
@@ -570,7 +571,6 @@ namespace CyroLor
             // There are 12 nodes: each of 6 contours is built twice, the second time reversed, so
             // both sides are visible.
             const int vertice = 12;
-            _isWallSolidClear = true;
             _solids = new IGeometryNode[vertice];
 
             // clearSceneObjcts decides whether the previous _Solid is deleted before the new group
@@ -679,6 +679,7 @@ namespace CyroLor
                 _lastActiveWallIndex = _currentSurface;
                 _walls[_currentSurface].GroupObjId = _currentSurface;
             }
+            _isWallSolidClear = true;
             // This advances even on a rebuild, so the next wall never lands in the same slot.
             _currentSurface++;
             return _Solid;
@@ -880,6 +881,10 @@ namespace CyroLor
             // many points as InnerPoly.
             foreach (SceneWindow window in wall.Windows)
             {
+                // Windows without usable inner or outer contours get no reveals.
+                if (window.InnerPoly == null || window.InnerPoly.PointCount < 3 ||
+                    window.OuterPoly == null || window.OuterPoly.PointCount < 3)
+                    continue;
                 Poly3 podPoly = new Poly3();
                 podPoly.Points.Add(new Vector3(window.InnerPoly.Points[0]));
                 podPoly.Points.Add(new Vector3(window.InnerPoly.Points[window.InnerPoly.Points.Count - 1]));
@@ -920,8 +925,8 @@ namespace CyroLor
             double cX;
             double cY;
             double cZ;
-            // The hole is a rectangle running from the area's centre in the +x and +y directions
-            // by its size. Its UVs equal its coordinates. It is always contour 0.
+            // The hole is a rectangle running from the area's lower corner in the +x and +y
+            // directions by its size. Its UVs equal its coordinates. It is always contour 0.
             sceneObject.GetCenter(out cX, out cY, out cZ);
             solidObject.AddHoleVertex(0, cX + sceneObject.Size[0], cY, 0, cX + sceneObject.Size[0], cY);
             solidObject.AddHoleVertex(0, cX, cY, 0, cX, cY);
