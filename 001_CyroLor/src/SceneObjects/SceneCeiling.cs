@@ -101,9 +101,9 @@ namespace CyroLor.SceneObjects
                    v.x = Globals.ConvertSavely<double>(vPointToken2[0]);
                    v.y = Globals.ConvertSavely<double>(vPointToken2[1]);
                    v.z = Globals.ConvertSavely<double>(vPointToken2[2]);
-                   // Each point is inserted at the front, so the loaded polygon has the reverse of
-                   // the stored order; a save and reload reverses the winding each time.
-                   mPoint3.Points.Insert(0, v);
+                   // Each point is appended, so the loaded polygon keeps the stored order and a
+                   // save and reload keeps the winding.
+                   mPoint3.Points.Add(v);
               }
 
               string[] vPointToken3 = vAreaToken[1].Split(new[] { ';' });  //"ENDPOINTS", mögliche alternativen ";ENDFLOORS", ";ENDFLOOR"
