@@ -111,6 +111,11 @@ namespace CyroLor.SceneObjects
 
             fitment.Moveable = true;
             fitment.Selectable = true;
+
+            // Update the extends field
+            SetExtend();
+            // Move the group to its new position
+            base.SetPosition();
         }
 
         /// <summary>
