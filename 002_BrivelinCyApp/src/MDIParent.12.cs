@@ -1367,6 +1367,8 @@ namespace Brivelin.CyApp
             // 
             appearance88.Image = 24;
             stateButtonTool145.SharedPropsInternal.AppearancesSmall.Appearance = appearance88;
+            resources.ApplyResources(stateButtonTool145.SharedPropsInternal, "stateButtonTool143.SharedPropsInternal");
+            stateButtonTool145.ForceApplyResources = "SharedPropsInternal";
             // 
             // stateButtonTool146
             // 
