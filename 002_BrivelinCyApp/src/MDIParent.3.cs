@@ -642,7 +642,7 @@ namespace Brivelin.CyApp
             foreach (object o in this.categoryHashtable.Values)
             {
                 CategoryToolsData ctd = o as CategoryToolsData;
-                if (ctd != null)
+                if (ctd != null && ctd.CategoryTools != null)
                 {
                     foreach (ToolsData td in ctd.CategoryTools)
                     {
@@ -654,7 +654,7 @@ namespace Brivelin.CyApp
                             list = ctd.CategoryTools;
                             break;
                         }
-                        else
+                        else if (td.SubOrHowTools != null)
                         {
                             // Sub tools come in two shapes. Those with their own SubOrHowTools are
                             // searched one level deeper, and the rest are compared directly.
