@@ -76,7 +76,7 @@ namespace Brivelin.CyApp
 			{
                 Appearance appearance = new Appearance();
                 StateButtonTool newTool = new StateButtonTool(tool.ToolID.ToString());
-                appearance.Image = categoryImages.Images[tool.ToolImageIndex];
+                appearance.Image = tool.ToolImageIndex >= 0 && tool.ToolImageIndex < categoryImages.Images.Count ? categoryImages.Images[tool.ToolImageIndex] : null;
 
                 newTool.SharedProps.AppearancesSmall.Appearance = appearance;
                 newTool.SharedProps.Caption = tool.ToolName;
@@ -407,6 +407,10 @@ namespace Brivelin.CyApp
                     selectedToolbar = this.MainToolbarsManager.Toolbars["Window"];
                 else if (toolBar == Brivelin.CyCore.ApplicationToolbars.View3D)
                     selectedToolbar = this.MainToolbarsManager.Toolbars["View3D"];
+                else if (toolBar == Brivelin.CyCore.ApplicationToolbars.Taskbar)
+                    selectedToolbar = this.MainToolbarsManager.Toolbars["Taskbar"];
+                else if (toolBar == Brivelin.CyCore.ApplicationToolbars.SimplePlugin)
+                    selectedToolbar = this.MainToolbarsManager.Toolbars["SimplePlugIn"];
 
                 if (selectedToolbar == null || toolGuidString == null || toolGuidString.Length == 0)
                     return;
