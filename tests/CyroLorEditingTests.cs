@@ -222,6 +222,13 @@ namespace Tests
             Manager loaded = CyroLorHost.NewManagerOnForm();
             loaded.LoadProject(manager.Project.FileName);
             Assert.Equal(Round(table.WorldPosition), Round(((SceneFitment)loaded.Project.Fitments[1]).WorldPosition));
+            // Loaded with another catalogue that lacks the model, the fitment keeps the file it was
+            // found in.
+            Configuration moved = CyroLorHost.NewConfiguration();
+            moved.CatalogPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            Manager elsewhere = CyroLorHost.NewManager(moved);
+            elsewhere.LoadProject(manager.Project.FileName);
+            Assert.Equal(table.Url, ((SceneFitment)elsewhere.Project.Fitments[1]).Url);
             manager.ScaleFitment(1600, 800, 750);
             Assert.Equal(-1, table.WorldPosition.x, 6);
             Assert.Equal(1, table.WorldPosition.y, 6);
@@ -240,6 +247,7 @@ namespace Tests
             Assert.Same(Wall(0), window.Wall);
             Assert.Equal(new[] { window }, Wall(0).Windows);
             Assert.NotSame(solid, Wall(0).SceneObj);
+            Assert.Same(Wall(0), manager.RoomData.Walls[0]);
             Assert.Equal(OpeningType.Window, window.OpeningType);
             Assert.Equal(0.5, window.WorldPosition.x, 6);
             AssertHoleInWall(window);
@@ -478,22 +486,29 @@ namespace Tests
         [Fact]
         public void CutFitmentIsPastedAtTheMouseAndEscapeDropsAPaste()
         {
+            AddRoom();
             SceneFitment chair = Insert("Chair", 1, 0);
             Click(1, 0);
 
             manager.Cut();
             Assert.True(chair.Deleted);
             Assert.Equal("AddUndoEntry Chair - Delete", history.Last());
+            // Nothing is selected now: a second cut does nothing.
+            manager.Cut();
             manager.Paste(true, At(-1, 1));
             Click(-1, 1);
             SceneFitment pasted = (SceneFitment)manager.Project.Fitments[2];
             Assert.Equal(-1, pasted.WorldPosition.x, 6);
             Assert.False(pasted.Deleted);
 
+            // With the room deleted, the dropped paste takes a removed wall's id; the paste before it
+            // is current again.
+            manager.DeleteRoom();
             manager.Paste(true, At(2, 2));
             manager.KeyDown(new KeyEventArgs(Keys.Escape));
             Assert.False(manager.Copying);
             Assert.Equal(3, manager.Project.Fitments.Count);
+            Assert.Same(pasted, manager.CurFitment);
         }
 
         [Fact]
@@ -676,6 +691,11 @@ namespace Tests
             Assert.Equal(states[edits.Count - 1], Scene());
             Assert.Equal(edits.Count, history.Count(h => h.StartsWith("AddUndoEntry")));
             Assert.Equal(edits.Count + 1, history.Count(h => h.StartsWith("UndoDone")));
+
+            // A new room clears the history: undo has nothing left to take back.
+            AddRoom();
+            manager.Undo();
+            Assert.StartsWith("ClearAll", history.Last());
         }
     }
 }

@@ -165,6 +165,7 @@ namespace Tests
             manager.Project.Customer = new Customers();
             manager.Project.Customer.Name = "Miller";
             manager.Project.Customer.Firstname = "Ann";
+            manager.Project.SceneBMP[1].SetDimension(640, 480);
             manager.Project.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             manager.SaveProject();
 
@@ -181,6 +182,9 @@ namespace Tests
             Assert.Equal(3, loaded.Preview.Camera.PositionX);
             Assert.Equal(5, loaded.Preview.Camera.PositionZ);
             Assert.Equal(1, loaded.Preview.Camera.TargetY);
+            int width = 0, height = 0;
+            loaded.Project.SceneBMP[1].GetDimension(ref width, ref height);
+            Assert.Equal(new[] { 640, 480 }, new[] { width, height });
             Assert.Equal(new[] { 4.0, 3.0, 4.0, 3.0 }, loaded.Project.Walls.Cast<SceneWall>().Select(w => Math.Round(w.Length, 6)));
             Assert.Equal(new[] { 4000.0, 3000, 4000, 3000, 0, 0, 0, 240, 2500 }, loaded.Dimensions.Select(d => Math.Round(d, 3)));
             Assert.Single(loaded.Project.AllObjects.OfType<SceneFloor>().Where(f => !f.Deleted));

@@ -515,7 +515,9 @@ namespace Tests
             ToolsData roundHow = PlugInTool(calls, "Round how", ToolsData.TypeOfTool.UsedToBeCheckButton);
             ToolsData round = PlugInTool(calls, "Round", ToolsData.TypeOfTool.StateButton, roundHow);
             ToolsData shapes = PlugInTool(calls, "Shapes", ToolsData.TypeOfTool.ComboButton, round);
-            CategoryToolsData category = PlugInCategory(calls, "Plug-in shapes", shapes);
+            // A What tool without How tools, before the one whose How tool is updated.
+            ToolsData plain = PlugInTool(null, "Plain", ToolsData.TypeOfTool.Button);
+            CategoryToolsData category = PlugInCategory(calls, "Plug-in shapes", shapes, plain);
             ToolsData squareHow = PlugInTool(calls, "Square how", ToolsData.TypeOfTool.UsedToBeCheckButton);
             ToolsData square = PlugInTool(calls, "Square", ToolsData.TypeOfTool.StateButton, squareHow);
             ToolsData firstHow = PlugInTool(calls, "First how", ToolsData.TypeOfTool.UsedToBeCheckButton);
@@ -644,14 +646,17 @@ namespace Tests
             ToolsData entry = PlugInTool(calls, "Plug-in entry", ToolsData.TypeOfTool.ButtonTool);
             ToolsData popup = PlugInTool(calls, "Plug-in popup", ToolsData.TypeOfTool.PopupMenuTool, entry);
             ToolsData switch3D = PlugInTool(calls, "Plug-in switch", ToolsData.TypeOfTool.StateButtonTool);
+            ToolsData simple = PlugInTool(calls, "Plug-in simple", ToolsData.TypeOfTool.ButtonTool);
             host.Run(() =>
             {
                 ToolsDataList tools = new ToolsDataList { button, popup };
                 Main.ToolbarAddTools(new ToolbarToolsData { ApplicationToolbar = ApplicationToolbars.Standard, ToolbarToolsImageList = Images(), ToolbarTools = tools });
                 Main.ToolbarAddTool(ApplicationToolbars.View3D, new List<Image> { new Bitmap(16, 16) }, switch3D, 0);
+                Main.ToolbarAddTool(ApplicationToolbars.SimplePlugin, new List<Image> { new Bitmap(16, 16) }, simple, 0);
             });
             Assert.Equal(new[] { Key(button), Key(popup) }, host.ToolbarKeys("Standard").Skip(host.ToolbarKeys("Standard").Count - 2));
             Assert.Equal(Key(switch3D), host.ToolbarKeys("3D view")[0]);
+            Assert.Equal(Key(simple), host.ToolbarKeys("Simple plug-in")[0]);
             foreach (ToolsData tool in new[] { button, entry, switch3D })
                 host.Click(Key(tool));
             RightClick(Key(button));
@@ -666,8 +671,9 @@ namespace Tests
                 Main.ToolbarRemoveTool(ApplicationToolbars.Standard, button.ToolID);
                 Main.ToolbarRemoveTool(ApplicationToolbars.Standard, popup.ToolID);
                 Main.ToolbarRemoveTool(ApplicationToolbars.View3D, switch3D.ToolID);
+                Main.ToolbarRemoveTool(ApplicationToolbars.SimplePlugin, simple.ToolID);
             });
-            Assert.False(new[] { button, popup, switch3D }.Any(t => host.Shows(Key(t))));
+            Assert.False(new[] { button, popup, switch3D, simple }.Any(t => host.Shows(Key(t))));
         }
 
         [Fact]
@@ -700,6 +706,8 @@ namespace Tests
             ToolsData stretch = PlugInTool(calls, "Stretch", ToolsData.TypeOfTool.StateButton);
             stretch.ToolRightClickHandler = (v, parent) => calls.Add(Tuple.Create("Stretch right", v, parent));
             ToolsData mirror = PlugInTool(calls, "Mirror", ToolsData.TypeOfTool.StateButton);
+            // A tool without an image is added without one.
+            mirror.ToolImageIndex = -1;
             host.Run(() =>
             {
                 Main.ModificationToolbarAddTool("Plug-in stretching", 0, Images(), stretch);
