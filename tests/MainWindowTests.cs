@@ -355,8 +355,9 @@ namespace Tests
                 return MainWindowHost.Descendants(Window).OfType<UltraStatusBar>().Single().Panels.Select(p => p.Text).ToArray();
             });
             Assert.Equal(new[] { "Ready", "1.5", "-2", "3" }, panels(w => { w.StatusText = "Ready"; w.StatusCoord = "1.5\t-2\t3"; }));
-            // Any other count of parts goes into X only.
-            Assert.Equal(new[] { "Ready", "7\t8", "-2", "3" }, panels(w => w.StatusCoord = "7\t8"));
+            // Any other count of parts goes into X only (set in one go, so that no pointer moving over
+            // an open view changes Y and Z in between).
+            Assert.Equal(new[] { "Ready", "7\t8", "-2", "3" }, panels(w => { w.StatusCoord = "1.5\t-2\t3"; w.StatusCoord = "7\t8"; }));
             Assert.Equal(new[] { "Ready", "", "", "" }, panels(w => w.StatusCoord = null));
 
             // The pointer's position over a view.
