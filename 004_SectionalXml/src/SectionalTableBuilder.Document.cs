@@ -32,64 +32,24 @@ namespace SectionalXml
             BuildUglTable();
             AddHkTable();
             AddWhqTable();
-            BuildTableElement();
-            BuildTable();
+            AddKhqTable();
+            AddWhrTable();
 
             return document;
         }
 
-        private XmlDocument aso
-        {
-            get { return document; }
-        }
-
-        private XmlNode asp
-        {
-            get { return parentNode; }
-        }
-
         // Sets an attribute of a table element.
-        private void asu(XmlNode node, string name, string value)
+        private void AddAttribute(XmlNode node, string name, string value)
         {
             ((XmlElement)node).SetAttribute(name, value);
         }
 
-        private void AddAttribute(XmlNode node, string name, string value)
-        {
-            asu(node, name, value);
-        }
-
-        private void SetAttrTable(XmlNode node, string name, string value)
-        {
-            asu(node, name, value);
-        }
-
-        private void AppendAttribute(XmlNode node, string name, string value)
-        {
-            asu(node, name, value);
-        }
-
         // Appends one row of section data to a table element.
-        private void ast(XmlNode node, string data)
+        private void AddRow(XmlNode node, string data)
         {
             XmlElement row = document.CreateElement("Row");
             row.InnerText = data;
             node.AppendChild(row);
-        }
-
-        private void AddRow(XmlNode node, string data)
-        {
-            ast(node, data);
-        }
-
-        private void SetAttr(XmlNode node, string data)
-        {
-            ast(node, data);
-        }
-
-        private void AppendColumn(XmlNode node, string data)
-        {
-            ast(node, data);
         }
     }
 }
