@@ -1200,24 +1200,24 @@ namespace CyroLor
 			{
 				for (int i = 0; i < markArray.Count; i++)
 				{
-					SceneFitment badBoy = markArray.GetFitment(i);
-					if (badBoy == curFitment)
+					SceneFitment markedFitment = markArray.GetFitment(i);
+					if (markedFitment == curFitment)
 					{
 						continue;
 					}
-					MakeUndo(UndoType.Move, 0, badBoy, markArray.Count);
-					if (null == badBoy)
+					MakeUndo(UndoType.Move, 0, markedFitment, markArray.Count);
+					if (null == markedFitment)
 					{
 						continue;
 					}
 					// if shift pressed -> only snapping and no moving
 					if (Control.ModifierKeys == Keys.Shift)
 					{
-						badBoy.SnapToWall(dragWallNdx);
+						markedFitment.SnapToWall(dragWallNdx);
 					}
 					else
 					{
-						badBoy.Move(shift, true);
+						markedFitment.Move(shift, true);
 					}
 				}
 			}
@@ -2040,7 +2040,7 @@ namespace CyroLor
 							MoveToWall((SceneWall)FindObject(e.SubNode.Parent, ObjType.Wall));
 							return;
 						}
-						theoneup(Control.ModifierKeys);
+						SetSelectionMode(Control.ModifierKeys);
 						if (prevSel || toggleSelection)
 						{
 							return;
@@ -2059,7 +2059,7 @@ namespace CyroLor
 					}
 				}
 				// Windows keep the current selection mode; the others read Shift and Ctrl first.
-				if (curObject.Type != ObjType.Window) theoneup(Control.ModifierKeys);
+				if (curObject.Type != ObjType.Window) SetSelectionMode(Control.ModifierKeys);
 				if (null != e.TopNode)
 				{
 					SceneObject oNodeObj = FindObject(e.TopNode, ObjType.All);
@@ -2125,7 +2125,7 @@ namespace CyroLor
 				}
 				return;
 			}
-			theoneup(Control.ModifierKeys);
+			SetSelectionMode(Control.ModifierKeys);
 
 			if (markArray.Count > 1)
 				prevSel = true;
@@ -2137,7 +2137,7 @@ namespace CyroLor
 			{
 				if (copyHeight || flipRotate)
 				{
-					deleteShit();
+					ResetCopyTools();
 				}
 				SetCurObj(this.Project.AllObjects.GetIdWithSceneNodeGuid(e.TopNode.GUID));
 				try
@@ -2196,7 +2196,7 @@ namespace CyroLor
 		/// <summary>
 		/// Resets the height and rotation copy tools
 		/// </summary>
-		private void deleteShit()
+		private void ResetCopyTools()
 		{
 			copyHeight = false;
 			flipRotate = false;
@@ -3080,7 +3080,7 @@ namespace CyroLor
 
 			if (copyHeight || flipRotate)
 			{
-				deleteShit();
+				ResetCopyTools();
 			}
 
 			snapped = false;
@@ -3355,7 +3355,7 @@ namespace CyroLor
 					}
 					if (copyHeight || flipRotate)
 					{
-						deleteShit();
+						ResetCopyTools();
 					}
 					if (findSnapPoint)
 					{
@@ -3503,11 +3503,11 @@ namespace CyroLor
 				{
 					if (((SceneObject)markArray[j]).Type == ObjType.Fitment)
 					{
-						SceneFitment tempfit = markArray.GetFitment(j);
-						tempfit.Select(true);
-						if (tempfit == currentRedo.CurrentObject)
+						SceneFitment markedFitment = markArray.GetFitment(j);
+						markedFitment.Select(true);
+						if (markedFitment == currentRedo.CurrentObject)
 						{
-							SetCurObj(tempfit.ObjId);
+							SetCurObj(markedFitment.ObjId);
 						}
 					}
 					if (((SceneObject)markArray[j]).Type == ObjType.Window)
@@ -3644,7 +3644,7 @@ namespace CyroLor
 		/// Sets the selection mode depending on the pressed modifier keys
 		/// </summary>
 		/// <param name="keys"></param>
-		private void theoneup(Keys keys)
+		private void SetSelectionMode(Keys keys)
 		{
 			// reset the operation used to decide how elements are selected
 			prevSel = false;
@@ -3724,12 +3724,12 @@ namespace CyroLor
 			}
 			for (int i = 0; i < markArray.Count; i++)
 			{
-				SceneFitment tempfit = markArray.GetFitment(i);
-				MakeUndo(UndoType.Move, null, tempfit, markArray.Count);
-				tempfit.Move(x, y, z, false);
+				SceneFitment markedFitment = markArray.GetFitment(i);
+				MakeUndo(UndoType.Move, null, markedFitment, markArray.Count);
+				markedFitment.Move(x, y, z, false);
 				// VertPos follows the move so later height copying uses the new height.
-				tempfit.VertPos += z;
-				tempfit.SetPosition();
+				markedFitment.VertPos += z;
+				markedFitment.SetPosition();
 				p.Refresh();
 			}
 		}

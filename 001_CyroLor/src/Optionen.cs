@@ -455,7 +455,7 @@ namespace CyroLor
 
             // The snap radius is computed before Maximum changes so the old value is converted
             // from the previous unit.
-            decimal Val2;
+            decimal snapRadius;
 
             switch(tF)
             {
@@ -493,12 +493,12 @@ namespace CyroLor
             // factor-100 unit; width is rounded to the length control's decimal places.
             nmPlanungslaenge.Value = (decimal)Util.Round((double)(((nmPlanungslaenge.Value / (decimal)(int)aktFaktor) * (decimal)(int)tF)), (int)nmPlanungslaenge.DecimalPlaces);
             nmPlanungsbreite.Value = (decimal)Util.Round((double)(((nmPlanungsbreite.Value / (decimal)(int)aktFaktor) * (decimal)(int)tF)), (int)nmPlanungslaenge.DecimalPlaces);
-            Val2 = (nmSnapradius.Value / (decimal)(int)aktFaktor) * (decimal)(int)tF;
+            snapRadius = (nmSnapradius.Value / (decimal)(int)aktFaktor) * (decimal)(int)tF;
 
             // The snap radius is limited to the numeric value of the unit factor, so its allowed
             // range changes with the unit.
             nmSnapradius.Maximum = (decimal)(int)tF;
-            nmSnapradius.Value = Val2;
+            nmSnapradius.Value = snapRadius;
             lblBaseAreaWidth.Text = Enum.GetName(typeof(Faktor), tF);
             lblBaseAreaLength.Text = ((Faktor)tF).ToString();
             lblRadiusUnit.Text = lblBaseAreaLength.Text;

@@ -48,8 +48,8 @@ namespace CyroLor
         private readonly string _strDefFloorTexture = string.Empty;
         private readonly double _factor = 0d;
         private SceneFitment _hole = null;
-        private double _wallHeight = 0.2f;
-        private double _wallHeight2 = 2.0d;
+        private double _wallThickness = 0.2f;
+        private double _wallHeight = 2.0d;
         private double[][] _bbCoord;
         private readonly double[][] _lbbCoordOld = new[] { new double[2], new[] { 0.0, 0.0 }, };
         private readonly double[][] _bbCoordOld = new[] { new double[2], new[] { 0.0, 0.0 }, };
@@ -119,10 +119,10 @@ namespace CyroLor
             var dimsKM = dimensions[2] / _factor;
             var dimsKN = dimensions[3] / _factor;
             var dimsKO = dimensions[4] / _factor;
-            // Here _wallHeight is the wall thickness: every outer run below adds it twice, once
-            // for each end. _wallHeight2 is the height the walls are raised to.
-            _wallHeight = dimensions[7] / _factor;
-            _wallHeight2 = dimensions[8] / _factor;
+            // Every outer run below adds _wallThickness twice, once for each end. _wallHeight is
+            // the height the walls are raised to.
+            _wallThickness = dimensions[7] / _factor;
+            _wallHeight = dimensions[8] / _factor;
 
             var wallName = ResourceHelper.GetString("rsWall");
             _currentSurface = 0;
@@ -141,73 +141,73 @@ namespace CyroLor
                         // The walls chain from this corner, which is offset by one thickness
                         // outward on both axes. With length 4, width 3 and thickness 0.2, the
                         // corner is (2.2, 1.7, 0) and the outer runs become 4.4 and 3.4.
-                        var point0 = (new Vector3(length / 2 + _wallHeight, width / 2 + _wallHeight, 0));
-                        length += 2 * _wallHeight;
-                        width += 2 * _wallHeight;
-                        polyList.Add(BuildWall(point0, Axis.x, Direction.Left, length, _wallHeight2));
+                        var point0 = (new Vector3(length / 2 + _wallThickness, width / 2 + _wallThickness, 0));
+                        length += 2 * _wallThickness;
+                        width += 2 * _wallThickness;
+                        polyList.Add(BuildWall(point0, Axis.x, Direction.Left, length, _wallHeight));
                         // Each wall starts at the last point of the one before, which is the far
                         // base corner. The index is taken from polyList[0] because BuildWall
                         // always returns exactly 4 points, so index 3 is the last point of every
                         // wall.
-                        polyList.Add(BuildWall(polyList[0].Points[polyList[0].Points.Count - 1], Axis.y, Direction.Right, width, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[1].Points[polyList[0].Points.Count - 1], Axis.x, Direction.Right, length, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[2].Points[polyList[0].Points.Count - 1], Axis.y, Direction.Left, width, _wallHeight2));
+                        polyList.Add(BuildWall(polyList[0].Points[polyList[0].Points.Count - 1], Axis.y, Direction.Right, width, _wallHeight));
+                        polyList.Add(BuildWall(polyList[1].Points[polyList[0].Points.Count - 1], Axis.x, Direction.Right, length, _wallHeight));
+                        polyList.Add(BuildWall(polyList[2].Points[polyList[0].Points.Count - 1], Axis.y, Direction.Left, width, _wallHeight));
                         break;
 
                     case RoomType.LShapedLeft:
                         // The L shapes step inward by dimsKN and dimsKM. The signed runs have to
                         // add up to zero on each axis, or the last wall will not end at point01.
-                        var point01 = new Vector3(xe + _wallHeight, ye + _wallHeight, 0);
-                        polyList.Add(BuildWall(point01, Axis.x, Direction.Left, length + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[0][polyList[0].Points.Count - 1], Axis.y, Direction.Right, width - dimsKN + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[1][polyList[0].Points.Count - 1], Axis.x, Direction.Right, length - dimsKM, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[2][polyList[0].Points.Count - 1], Axis.y, Direction.Right, dimsKN, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[3][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKM + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[4][polyList[0].Points.Count - 1], Axis.y, Direction.Left, width + 2 * _wallHeight, _wallHeight2));
+                        var point01 = new Vector3(xe + _wallThickness, ye + _wallThickness, 0);
+                        polyList.Add(BuildWall(point01, Axis.x, Direction.Left, length + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[0][polyList[0].Points.Count - 1], Axis.y, Direction.Right, width - dimsKN + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[1][polyList[0].Points.Count - 1], Axis.x, Direction.Right, length - dimsKM, _wallHeight));
+                        polyList.Add(BuildWall(polyList[2][polyList[0].Points.Count - 1], Axis.y, Direction.Right, dimsKN, _wallHeight));
+                        polyList.Add(BuildWall(polyList[3][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKM + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[4][polyList[0].Points.Count - 1], Axis.y, Direction.Left, width + 2 * _wallThickness, _wallHeight));
                         break;
 
                     case RoomType.LShapedRight:
-                        var point02 = new Vector3(xe + _wallHeight, dimsKN / 2 + _wallHeight, 0);
-                        polyList.Add(BuildWall(point02, Axis.x, Direction.Left, length + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[0][polyList[0].Points.Count - 1], Axis.y, Direction.Right, dimsKN + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[1][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKM + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[2][polyList[0].Points.Count - 1], Axis.y, Direction.Left, width, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[3][polyList[0].Points.Count - 1], Axis.x, Direction.Right, length - dimsKM, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[4][polyList[0].Points.Count - 1], Axis.y, Direction.Left, dimsKN - width + 2 * _wallHeight, _wallHeight2));
+                        var point02 = new Vector3(xe + _wallThickness, dimsKN / 2 + _wallThickness, 0);
+                        polyList.Add(BuildWall(point02, Axis.x, Direction.Left, length + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[0][polyList[0].Points.Count - 1], Axis.y, Direction.Right, dimsKN + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[1][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKM + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[2][polyList[0].Points.Count - 1], Axis.y, Direction.Left, width, _wallHeight));
+                        polyList.Add(BuildWall(polyList[3][polyList[0].Points.Count - 1], Axis.x, Direction.Right, length - dimsKM, _wallHeight));
+                        polyList.Add(BuildWall(polyList[4][polyList[0].Points.Count - 1], Axis.y, Direction.Left, dimsKN - width + 2 * _wallThickness, _wallHeight));
                         break;
 
                     // The U and porched shapes share the same outer frame and differ only in the
                     // notch. dimsKO and dimsKM are the notch's side widths along x, and dimsKN is
                     // its depth along y.
                     case RoomType.UShaped:
-                        var point03 = new Vector3(length / 2 + _wallHeight, width / 2 + _wallHeight, 0);
-                        polyList.Add(BuildWall(point03, Axis.x, Direction.Left, length + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[0][polyList[0].Points.Count - 1], Axis.y, Direction.Right, width + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[1][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKO + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[2][polyList[0].Points.Count - 1], Axis.y, Direction.Left, dimsKN, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[3][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKM - 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[4][polyList[0].Points.Count - 1], Axis.y, Direction.Right, dimsKN, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[5][polyList[0].Points.Count - 1], Axis.x, Direction.Right, length - dimsKM - dimsKO + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[6][polyList[0].Points.Count - 1], Axis.y, Direction.Left, width + 2 * _wallHeight, _wallHeight2));
+                        var point03 = new Vector3(length / 2 + _wallThickness, width / 2 + _wallThickness, 0);
+                        polyList.Add(BuildWall(point03, Axis.x, Direction.Left, length + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[0][polyList[0].Points.Count - 1], Axis.y, Direction.Right, width + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[1][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKO + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[2][polyList[0].Points.Count - 1], Axis.y, Direction.Left, dimsKN, _wallHeight));
+                        polyList.Add(BuildWall(polyList[3][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKM - 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[4][polyList[0].Points.Count - 1], Axis.y, Direction.Right, dimsKN, _wallHeight));
+                        polyList.Add(BuildWall(polyList[5][polyList[0].Points.Count - 1], Axis.x, Direction.Right, length - dimsKM - dimsKO + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[6][polyList[0].Points.Count - 1], Axis.y, Direction.Left, width + 2 * _wallThickness, _wallHeight));
                         break;
 
                     case RoomType.Porched:
-                        var point04 = new Vector3(length / 2 + _wallHeight, width / 2 + _wallHeight, 0);
-                        polyList.Add(BuildWall(point04, Axis.x, Direction.Left, length + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[0][polyList[0].Points.Count - 1], Axis.y, Direction.Right, width + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[1][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKO, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[2][polyList[0].Points.Count - 1], Axis.y, Direction.Right, dimsKN, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[3][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKM + 2 * _wallHeight, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[4][polyList[0].Points.Count - 1], Axis.y, Direction.Left, dimsKN, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[5][polyList[0].Points.Count - 1], Axis.x, Direction.Right, length - dimsKM - dimsKO, _wallHeight2));
-                        polyList.Add(BuildWall(polyList[6][polyList[0].Points.Count - 1], Axis.y, Direction.Left, width + 2 * _wallHeight, _wallHeight2));
+                        var point04 = new Vector3(length / 2 + _wallThickness, width / 2 + _wallThickness, 0);
+                        polyList.Add(BuildWall(point04, Axis.x, Direction.Left, length + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[0][polyList[0].Points.Count - 1], Axis.y, Direction.Right, width + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[1][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKO, _wallHeight));
+                        polyList.Add(BuildWall(polyList[2][polyList[0].Points.Count - 1], Axis.y, Direction.Right, dimsKN, _wallHeight));
+                        polyList.Add(BuildWall(polyList[3][polyList[0].Points.Count - 1], Axis.x, Direction.Right, dimsKM + 2 * _wallThickness, _wallHeight));
+                        polyList.Add(BuildWall(polyList[4][polyList[0].Points.Count - 1], Axis.y, Direction.Left, dimsKN, _wallHeight));
+                        polyList.Add(BuildWall(polyList[5][polyList[0].Points.Count - 1], Axis.x, Direction.Right, length - dimsKM - dimsKO, _wallHeight));
+                        polyList.Add(BuildWall(polyList[6][polyList[0].Points.Count - 1], Axis.y, Direction.Left, width + 2 * _wallThickness, _wallHeight));
                         break;
                 }
                 _currentSurface = 0;
                 string[] strFloorTextureFull = {_strDefFloorTexture};
                 // RoomPolygon receives the thickness and derives the wall contours and FloorPoly
                 // from the chained outer polys.
-                var roomPolygon = new RoomPolygon(polyList, _wallHeight);
+                var roomPolygon = new RoomPolygon(polyList, _wallThickness);
                 List<ISceneNode> wll = new List<ISceneNode>();
                 for (int jj = 0; jj < roomPolygon.WallsCount; jj++)
                 {
@@ -225,15 +225,15 @@ namespace CyroLor
                 var floor = CreateFloor(ResourceHelper.GetString("rsFloor"), roomPolygon.FloorPoly, strFloorTextureFull, _hole);
                 // The ceiling gets its own copy, because CreateCeiling sets Closed and Winding on
                 // the poly it receives.
-                Poly3 badpoly = new Poly3(roomPolygon.FloorPoly);
+                Poly3 ceilingPoly = new Poly3(roomPolygon.FloorPoly);
                 string[] ceilingMat = { "", ResourceHelper.GetString("strCeilingTexture") };
                 string[] ceilingTex = { "", "" };
-                CreateCeiling(badpoly, ceilingMat, ceilingTex);
+                CreateCeiling(ceilingPoly, ceilingMat, ceilingTex);
                 _currentSurface = 0;
                 // The walls are attached to StorySolid only after it exists. CreateWall builds
                 // them before the story is created.
                 _Story = new SceneStory(floor, _ceiling, storyGroup);
-                _Story.Height = _wallHeight2;
+                _Story.Height = _wallHeight;
                 _Story.StorySolid = _preview.CreateGroup();
                 _Story.StorySolid.Name = "Story";
                 foreach (var wll1 in wll)
@@ -378,8 +378,8 @@ namespace CyroLor
             for (short jj = 0; jj < _windows.Count; jj++)
             {
                 Poly3 holePoly = new Poly3(isInner ? _windows[jj].InnerPoly : _windows[jj].OuterPoly);
-                foreach (var hhoole in holePoly.Points)
-                    newObj.AddHoleVertex(jj, hhoole.x, hhoole.y, hhoole.z, holePoly.Points[0].x - hhoole.x, holePoly.Points[0].y - hhoole.y);
+                foreach (var holeVertex in holePoly.Points)
+                    newObj.AddHoleVertex(jj, holeVertex.x, holeVertex.y, holeVertex.z, holePoly.Points[0].x - holeVertex.x, holePoly.Points[0].y - holeVertex.y);
             }
         }
 
@@ -504,8 +504,8 @@ namespace CyroLor
                 }
                 // The wall's depth supplies the thickness and its world z extent supplies the
                 // height. The same fields are set in SetRoom.
-                _wallHeight = Util.Abs(wall.Depth);
-                _wallHeight2 = wall.WorldExt.z;
+                _wallThickness = Util.Abs(wall.Depth);
+                _wallHeight = wall.WorldExt.z;
                 // Children 0 and 2 are the outer and inner faces. Their materials are cloned
                 // before the old solid is deleted, so the rebuilt faces keep their look.
                 _knifeMaterials[0] = (IMaterial)wall.SceneObj.GetChild(0).Material.Clone();
@@ -885,17 +885,17 @@ namespace CyroLor
                 if (window.InnerPoly == null || window.InnerPoly.PointCount < 3 ||
                     window.OuterPoly == null || window.OuterPoly.PointCount < 3)
                     continue;
-                Poly3 podPoly = new Poly3();
-                podPoly.Points.Add(new Vector3(window.InnerPoly.Points[0]));
-                podPoly.Points.Add(new Vector3(window.InnerPoly.Points[window.InnerPoly.Points.Count - 1]));
-                podPoly.Points.Add(new Vector3(window.OuterPoly.Points[window.InnerPoly.Points.Count - 1]));
-                podPoly.Points.Add(new Vector3(window.OuterPoly.Points[0]));
+                Poly3 sillPoly = new Poly3();
+                sillPoly.Points.Add(new Vector3(window.InnerPoly.Points[0]));
+                sillPoly.Points.Add(new Vector3(window.InnerPoly.Points[window.InnerPoly.Points.Count - 1]));
+                sillPoly.Points.Add(new Vector3(window.OuterPoly.Points[window.InnerPoly.Points.Count - 1]));
+                sillPoly.Points.Add(new Vector3(window.OuterPoly.Points[0]));
                 var sN = _preview.CreateConstructor();
-                SetBlockVertices(sN, podPoly, "LowerReveal", false, false, false);
+                SetBlockVertices(sN, sillPoly, "LowerReveal", false, false, false);
                 Make3DRectangle(sN, null, "LowerReveal", _Solid.GetChild(0), _knifeMaterials[0]);
-                podPoly.Revert();
+                sillPoly.Revert();
                 sN = _preview.CreateConstructor();
-                SetBlockVertices(sN, podPoly, "LowerReveal", false, false, false);
+                SetBlockVertices(sN, sillPoly, "LowerReveal", false, false, false);
                 Make3DRectangle(sN, null, "LowerReveal", _Solid.GetChild(0), _knifeMaterials[0]);
                 for (int jj = 0; jj < window.InnerPoly.PointCount - 1; jj++)
                 {

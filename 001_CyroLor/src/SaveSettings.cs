@@ -112,13 +112,13 @@ namespace CyroLor
 			}
 			else
 			{
-				XmlNode xNoute = xNode.SelectSingleNode(name);
-				if( overwrite && xNoute != null)
+				XmlNode childNode = xNode.SelectSingleNode(name);
+				if( overwrite && childNode != null)
 				{
-					xNoute.InnerText = innerText;
+					childNode.InnerText = innerText;
 					m_doc.Save(m_settingsfile);
 				}
-				else if (xNoute == null)
+				else if (childNode == null)
 				{
 					xNode.AppendChild(CreateNode(name, innerText));
 					m_doc.Save(m_settingsfile);

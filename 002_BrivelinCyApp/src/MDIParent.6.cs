@@ -222,10 +222,10 @@ namespace Brivelin.CyApp
 
                     // IsFirstInGroup is set on the instance on the how-toolbar, not on the shared
                     // tool, so the separator appears only there.
-                    ToolBase sorth = HowToolbar.Tools.AddTool(tempHowTool.Key);
-                    if (sorth != null && howToolData.FirstInGroup)
+                    ToolBase addedHowTool = HowToolbar.Tools.AddTool(tempHowTool.Key);
+                    if (addedHowTool != null && howToolData.FirstInGroup)
                     {
-                        sorth.InstanceProps.IsFirstInGroup = true;
+                        addedHowTool.InstanceProps.IsFirstInGroup = true;
                     }
                 }
             }

@@ -744,9 +744,9 @@ namespace Brivelin.CyApp
 				{
 					try
 					{
-						Process monoBook = new Process();
-						monoBook.StartInfo.FileName = VersionResources.TrainingVideosUrl;
-						monoBook.Start();
+						Process videosBrowser = new Process();
+						videosBrowser.StartInfo.FileName = VersionResources.TrainingVideosUrl;
+						videosBrowser.Start();
 					}
 					catch (Exception exception)
 					{

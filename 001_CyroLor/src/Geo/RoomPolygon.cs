@@ -289,14 +289,14 @@ namespace CyroLor.Geo
       Vector2 GetIntersectedPoint(WallLine line1, WallLine line2)
       {
 
-         Vector2 raino = line1.calcPoint(_depth);
-         Vector2 p1 = new Vector2(line1.p1.x + raino.x, line1.p1.y + raino.y);
-         Vector2 p2 = new Vector2(line1.p2.x + raino.x, line1.p2.y + raino.y);
+         Vector2 offset = line1.calcPoint(_depth);
+         Vector2 p1 = new Vector2(line1.p1.x + offset.x, line1.p1.y + offset.y);
+         Vector2 p2 = new Vector2(line1.p2.x + offset.x, line1.p2.y + offset.y);
          WallLine wl1StraitLine = new WallLine(p1, p2, false);
 
-         raino = line2.calcPoint(_depth);
-         Vector2 p3 = new Vector2(line2.p1.x + raino.x, line2.p1.y + raino.y);
-         Vector2 p4 = new Vector2(line2.p2.x + raino.x, line2.p2.y + raino.y);
+         offset = line2.calcPoint(_depth);
+         Vector2 p3 = new Vector2(line2.p1.x + offset.x, line2.p1.y + offset.y);
+         Vector2 p4 = new Vector2(line2.p2.x + offset.x, line2.p2.y + offset.y);
          WallLine wl2StraitLine = new WallLine(p3, p4, false);
 
          IntersectionResult ir = wl1StraitLine.Intersection(wl2StraitLine);

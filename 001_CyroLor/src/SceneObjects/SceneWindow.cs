@@ -21,7 +21,7 @@ namespace CyroLor.SceneObjects {
         private bool winLeft;                                          // If true, the window and the wall side point on the left. 
         private bool winRight;                                         // If true, the window and the wall side point on the right. 
         private Axis winAxis;                                           // Axis of the wall the window is attached to
-        private double widthOfWall;                                  // position of the window across the wall
+        private double positionAcrossWall;                                  // position of the window across the wall
         private OpeningType openingType;                                          // window or door
         private bool mirrored = false;
         private bool turned = false;
@@ -152,10 +152,10 @@ namespace CyroLor.SceneObjects {
         /// Sets the position of the window across the wall, depending on the axis of the window
         /// </summary>
         public void SetDimensions() {
-            // Windows on an xy axis leave widthOfWall unchanged.
+            // Windows on an xy axis leave positionAcrossWall unchanged.
             switch(winAxis) {
-                case Axis.x: widthOfWall = this.pos.y; break;
-                case Axis.y: widthOfWall = this.pos.x; break;
+                case Axis.x: positionAcrossWall = this.pos.y; break;
+                case Axis.y: positionAcrossWall = this.pos.x; break;
             }
         }
 
@@ -203,8 +203,8 @@ namespace CyroLor.SceneObjects {
             // Same update as SetDimensions, except that xy windows recompute their size through
             // Turn2.
             switch(winAxis) {
-                case Axis.x: widthOfWall = this.pos.y; break;   // the window is referring to  X-axis!    
-                case Axis.y: widthOfWall = this.pos.x; break;   // the window is referring to  Y-axis! 
+                case Axis.x: positionAcrossWall = this.pos.y; break;   // the window is referring to  X-axis!    
+                case Axis.y: positionAcrossWall = this.pos.x; break;   // the window is referring to  Y-axis! 
                 case Axis.xy: Turn2(); break;
             }
             return success;
@@ -625,7 +625,7 @@ namespace CyroLor.SceneObjects {
 
         #region enums and accessors
         public double WallPos {
-            get { return widthOfWall; }
+            get { return positionAcrossWall; }
         }
 
         public bool WinLeft {
