@@ -187,8 +187,7 @@ namespace CyroLor
                 Globals.AddNode(xNode, NODE_CROSSVISIBLE, mFlgCrossVisible, true);
                 Globals.AddNode(xNode, "Language", this.mInterfaceLanguage, true);
 
-                int i = (int)mRtQuality;
-                Globals.AddNode(xNode, NODE_RAYTRACE, i, true);
+                Globals.AddNode(xNode, NODE_RAYTRACE, (int)mRtQuality, true);
                 if (flg)
                     doc.AppendChild(xNode);
 
@@ -256,23 +255,23 @@ namespace CyroLor
         {
             if (mMeasureUnit == ResourceHelper.GetString("rsMM"))
             {
-                mFactor = 1000;
+                mFactor = Mm;
                 mDecPoints = 0;
             }
             if (mMeasureUnit == "m")
             {
-                mFactor = 1;
+                mFactor = Meter;
                 mDecPoints = 3;
             }
             if (mMeasureUnit == "cm")
             {
-                mFactor = 100;
+                mFactor = Cm;
                 mDecPoints = 1;
             }
             if (mMeasureUnit == ResourceHelper.GetString("rsInch"))
             {
                 // About 39.37 inches per metre, shown to two decimals.
-                mFactor = (float)(Inch);
+                mFactor = Inch;
                 mDecPoints = 2;
             }
         }

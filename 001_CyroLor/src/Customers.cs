@@ -152,8 +152,7 @@ namespace CyroLor
         /// </summary>
         public void ReadData(string projectData)
         {
-            string s = projectData;
-            string[] spl = s.Split(';');
+            string[] spl = projectData.Split(';');
             List<string> spl1 = new List<string>(spl);
             int idx = 0;
             this.mLastActivityId = (idx < spl1.Count) ? spl1[idx++] : string.Empty;

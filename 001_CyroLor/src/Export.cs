@@ -89,8 +89,7 @@ namespace CyroLor
                         ids += ";" + av.ObjId;
                     }
                 }
-                SceneObject sceneObject = (SceneFitment)fitments[index];
-                SceneFitment fitment1 = (SceneFitment)sceneObject;
+                SceneFitment fitment1 = (SceneFitment)fitments[index];
                 DataRow row = this.mExportTable.NewRow();
                 row[column4] = fitment1.ArtNr;
                 row[column1] = anzahl;

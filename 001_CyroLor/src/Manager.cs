@@ -1413,7 +1413,7 @@ namespace CyroLor
 
 			// Ids 0 and 1 are the base area and the cross, which are added first and are not
 			// highlighted as picked.
-			if (curObjId > 1)
+			if (curObjId > CrossID)
 			{
 				if (curObject.Type == ObjType.Fitment || curObject.Type == ObjType.Group)
 				{
@@ -3404,8 +3404,7 @@ namespace CyroLor
 				case Keys.P:
 					if (Globals.IsDebug && (null != curFitment || null != curWindow))
 					{
-						MessageBoxButtons res = MessageBoxButtons.YesNo;
-						if (MessageBox.Show("Save Object ", "Save Object now?", res) != DialogResult.Yes)
+						if (MessageBox.Show("Save Object ", "Save Object now?", MessageBoxButtons.YesNo) != DialogResult.Yes)
 						{
 							break;
 						}

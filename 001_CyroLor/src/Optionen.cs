@@ -451,7 +451,7 @@ namespace CyroLor
 
             //Umrechnung in andere maßeinheiten
 
-            Faktor tF = Convert.ToBoolean((int)(rbMassCm.Checked == true ? 1 : 0)) ? Faktor.cm : Convert.ToBoolean((int)(rBMassMM.Checked == true ? 1 : 0)) ? Faktor.mm : Convert.ToBoolean((int)(rbMassM.Checked == true ? 1 : 0)) ? Faktor.m : Convert.ToBoolean((int)(rBMassInch.Checked == true ? 1 : 0)) ? Faktor.inch : (Faktor)(int)Util.Round(_cfg.Factor * 100, 0);
+            Faktor tF = Convert.ToBoolean((rbMassCm.Checked == true ? 1 : 0)) ? Faktor.cm : Convert.ToBoolean((rBMassMM.Checked == true ? 1 : 0)) ? Faktor.mm : Convert.ToBoolean((rbMassM.Checked == true ? 1 : 0)) ? Faktor.m : Convert.ToBoolean((rBMassInch.Checked == true ? 1 : 0)) ? Faktor.inch : (Faktor)(int)Util.Round(_cfg.Factor * 100, 0);
 
             // The snap radius is computed before Maximum changes so the old value is converted
             // from the previous unit.
@@ -491,8 +491,8 @@ namespace CyroLor
             // Converts from the previous unit to the new one: value / old factor * new factor,
             // e.g. 250 in cm with factors 10 and 100 gives 25.0 after a switch from cm to a
             // factor-100 unit; width is rounded to the length control's decimal places.
-            nmPlanungslaenge.Value = (decimal)Util.Round((double)(((nmPlanungslaenge.Value / (decimal)(int)aktFaktor) * (decimal)(int)tF)), (int)nmPlanungslaenge.DecimalPlaces);
-            nmPlanungsbreite.Value = (decimal)Util.Round((double)(((nmPlanungsbreite.Value / (decimal)(int)aktFaktor) * (decimal)(int)tF)), (int)nmPlanungslaenge.DecimalPlaces);
+            nmPlanungslaenge.Value = (decimal)Util.Round((double)(((nmPlanungslaenge.Value / (decimal)(int)aktFaktor) * (decimal)(int)tF)), nmPlanungslaenge.DecimalPlaces);
+            nmPlanungsbreite.Value = (decimal)Util.Round((double)(((nmPlanungsbreite.Value / (decimal)(int)aktFaktor) * (decimal)(int)tF)), nmPlanungslaenge.DecimalPlaces);
             snapRadius = (nmSnapradius.Value / (decimal)(int)aktFaktor) * (decimal)(int)tF;
 
             // The snap radius is limited to the numeric value of the unit factor, so its allowed

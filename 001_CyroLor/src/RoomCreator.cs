@@ -849,8 +849,7 @@ namespace CyroLor
                 if (material == null)
                 {
                     material = BaseMaterial(_preview.CreateMaterial());
-                    var itex = _preview.LoadTexture(texturePath);
-                    material.BaseTexture = (itex);
+                    material.BaseTexture = _preview.LoadTexture(texturePath);
                 }
                 // The material and name are set before AddFace. Normals and texture coordinates
                 // are recalculated after parenting, and then the caches are invalidated.

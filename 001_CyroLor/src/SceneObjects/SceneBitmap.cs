@@ -115,8 +115,7 @@ namespace CyroLor.SceneObjects
 			myNode.AppendChild(elActive);
 
 			XmlElement elQuality = doc.CreateElement("Quality");
-			int qual = (int)m_antialiasing;
-			elQuality.InnerText = System.Xml.XmlConvert.ToString(qual);
+			elQuality.InnerText = System.Xml.XmlConvert.ToString((int)m_antialiasing);
 			myNode.AppendChild(elQuality);
 
 			XmlElement elQualityH = doc.CreateElement("Height");
