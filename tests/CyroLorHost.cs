@@ -11,14 +11,14 @@ using CyroLor;
 namespace Tests
 {
     /// <summary>
-    /// Does what a host of 001 does: its settings, its viewer and its Manager, on the data that the
-    /// example program ships (built with the tests).
+    /// Does what a host of CyroLor does: its settings, its viewer and its Manager, on the data that
+    /// the example program ships (built with the tests).
     /// </summary>
     internal static class CyroLorHost
     {
         /// <summary>
-        /// The example program's folder; 001 looks for its models, templates and catalogue in the
-        /// folder above.
+        /// The example program's folder; CyroLor looks for its models, templates and catalogue in
+        /// the folder above.
         /// </summary>
         internal static readonly string AppDir = Path.Combine(RepositoryDir, "examples", "bin",
             new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name, "net48");
@@ -108,7 +108,7 @@ namespace Tests
             string root = Path.Combine(Path.GetTempPath(), "cyrolor-" + Guid.NewGuid().ToString("N"));
             Copy(InstallDir, root);
             // The settings as shipped, whatever earlier runs of the example wrote into its own copy.
-            File.Copy(Path.Combine(RepositoryDir, "001_CyroLor", "Data", "App", "CyroLor.xml"), Path.Combine(root, "net48", "Example.xml"), true);
+            File.Copy(Path.Combine(RepositoryDir, "CyroLor", "Data", "App", "CyroLor.xml"), Path.Combine(root, "net48", "Example.xml"), true);
             return Path.Combine(root, "net48");
         }
 

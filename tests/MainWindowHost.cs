@@ -704,7 +704,7 @@ namespace Tests
     }
 
     /// <summary>
-    /// Keeps the run's X connection (X11.Connect) for the tests that show 001's forms.
+    /// Keeps the run's X connection (X11.Connect) for the tests that show CyroLor's forms.
     /// </summary>
     public sealed class XDisplayConnection
     {

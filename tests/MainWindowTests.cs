@@ -595,7 +595,7 @@ namespace Tests
         public void TheProgramOpensTheFileOnItsCommandLineAndKeepsItAsARecentFile()
         {
             string build = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name;
-            string program = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "002_BrivelinCyApp", "bin", build, "net48"));
+            string program = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "Brivelin.CyApp", "bin", build, "net48"));
             string dir = Path.Combine(Path.GetTempPath(), "cyapp-run-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             foreach (string file in Directory.GetFiles(program))

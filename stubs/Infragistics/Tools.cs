@@ -673,8 +673,8 @@ namespace Infragistics.Win.UltraWinToolbars
         {
         }
 
-        // The window commands are never shown by this replacement (002 hides them all); the values
-        // are only kept.
+        // The window commands are never shown by this replacement (Brivelin.CyApp hides them all);
+        // the values are only kept.
         public MdiWindowListCommandDisplayStyle DisplayArrangeIconsCommand { get; set; }
 
         public MdiWindowListCommandDisplayStyle DisplayCascadeCommand { get; set; }

@@ -1,5 +1,5 @@
 // Plain stand-in for the Brivelin.CyCatalog catalog control (not rebuilt): keeps the catalog's
-// folders and lists them. Written for this project from the callers in 002.
+// folders and lists them. Written for this project from the callers in Brivelin.CyApp.
 using System.ComponentModel;
 using System.Windows.Forms;
 

@@ -1,7 +1,7 @@
 // Plain stand-in for the Brivelin.CyCore CAD framework (not rebuilt): keeps the state the program
 // reads back and draws nothing. This file: the application object, the two interfaces the
 // program's windows implement and the record of a call handed to the framework. Written for this
-// project from the callers in 002.
+// project from the callers in Brivelin.CyApp.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

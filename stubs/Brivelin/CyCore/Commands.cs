@@ -1,7 +1,8 @@
 // Plain stand-in for the Brivelin.CyCore CAD framework (not rebuilt): keeps the state the program
-// reads back and draws nothing. This file: the static command classes of the drawing modes
-// (guides, measuring, dimensions, text, sections, object properties). Each records its last call,
-// with the program's own arguments, in LastCall. Written for this project from the callers in 002.
+// reads back and draws nothing. This file: the static command classes of the drawing modes (guides,
+// measuring, dimensions, text, sections, object properties). Each records its last call, with the
+// program's own arguments, in LastCall. Written for this project from the callers in
+// Brivelin.CyApp.
 using System.Windows.Forms;
 
 namespace Brivelin.CyCore.Guides

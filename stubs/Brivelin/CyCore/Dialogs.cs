@@ -2,7 +2,7 @@
 // reads back and draws nothing. This file: the dialogs the program opens (picture and rendering
 // output, viewpoints, about box, printer setup, licensing) and the update dialogs. Settings-like
 // ones are Brivelin.CyGUI.Base.CyDialogObject dialogs; what they are asked to make is recorded, not
-// made. Written for this project from the callers in 002.
+// made. Written for this project from the callers in Brivelin.CyApp.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

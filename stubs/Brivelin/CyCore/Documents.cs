@@ -1,6 +1,7 @@
 // Plain stand-in for the Brivelin.CyCore CAD framework (not rebuilt): keeps the state the program
 // reads back and draws nothing. This file: the document manager and the document with its views,
-// objects, selection, undo manager and tool stack. Written for this project from the callers in 002.
+// objects, selection, undo manager and tool stack. Written for this project from the callers in
+// Brivelin.CyApp.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,7 +1,7 @@
 // Plain stand-in for the Brivelin.CyCore CAD framework (not rebuilt): keeps the state the program
 // reads back and draws nothing. This file: the loaders and writers the program registers with
 // IOManager, and the AEC manager. A document file is a small text file whose first line is the
-// document's name. Written for this project from the callers in 002.
+// document's name. Written for this project from the callers in Brivelin.CyApp.
 using System;
 using System.Collections.Generic;
 using System.IO;

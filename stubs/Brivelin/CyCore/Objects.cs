@@ -1,7 +1,7 @@
 // Plain stand-in for the Brivelin.CyCore CAD framework (not rebuilt): keeps the state the program
 // reads back and draws nothing. This file: the document's objects (groups, foils, view foils,
 // viewpoints, meshes), their properties and the collections the program uses. Written for this
-// project from the callers in 002.
+// project from the callers in Brivelin.CyApp.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 // Plain stand-in for the Brivelin.CyCore CAD framework (not rebuilt): keeps the state the program
 // reads back and draws nothing. This file: the data plug-ins hand the main window (tool
 // categories, tools, menu entries, toolbar tools, toolbox items, temporary How buttons). Written
-// for this project from the callers in 002.
+// for this project from the callers in Brivelin.CyApp.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,7 +1,7 @@
 // Plain stand-in for the Brivelin.CyCore CAD framework (not rebuilt): keeps the state the program
 // reads back and draws nothing. This file: the application and visualisation settings, edited in
-// the plain dialogs of Brivelin.CyGUI.Base.CyDialogObject (one page per settings group). Written for
-// this project from the callers in 002.
+// the plain dialogs of Brivelin.CyGUI.Base.CyDialogObject (one page per settings group). Written
+// for this project from the callers in Brivelin.CyApp.
 using System;
 using System.ComponentModel;
 using System.Drawing;

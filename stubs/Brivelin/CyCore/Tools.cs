@@ -1,7 +1,7 @@
 // Plain stand-in for the Brivelin.CyCore CAD framework (not rebuilt): keeps the state the program
 // reads back and draws nothing. This file: the interactive tools the program pushes on a
 // document's tool stack; each keeps what it was made with. Written for this project from the
-// callers in 002.
+// callers in Brivelin.CyApp.
 using System;
 using System.Collections.Generic;
 using Brivelin.CyCore.Graphics3D;

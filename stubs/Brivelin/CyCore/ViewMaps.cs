@@ -1,7 +1,7 @@
 // Plain stand-in for the Brivelin.CyCore CAD framework (not rebuilt): keeps the state the program
 // reads back and draws nothing. This file: the view managers (what a view shows) and the view maps
 // (what a view window hands its events and commands to). Written for this project from the
-// callers in 002.
+// callers in Brivelin.CyApp.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

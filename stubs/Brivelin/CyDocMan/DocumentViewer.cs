@@ -1,5 +1,5 @@
 // Plain stand-in for the Brivelin.CyDocMan document viewer control (not rebuilt): an empty pane.
-// Written for this project from the callers in 002.
+// Written for this project from the callers in Brivelin.CyApp.
 using System.ComponentModel;
 using System.Windows.Forms;
 

@@ -249,7 +249,7 @@ namespace Brivelin.CyMath
         }
 
         /// <summary>
-        /// Rounds to 4 decimals, the precision 001's callers compare at (a window's vertical
+        /// Rounds to 4 decimals, the precision CyroLor's callers compare at (a window's vertical
         /// move goes through it).
         /// </summary>
         public static double Round(double value)

@@ -1,6 +1,6 @@
 // Plain stand-in for Brivelin.CyUtil's start-up helpers (not rebuilt): splash screen, display
 // configuration, the thread exception handler and the embedded web browser's runtime. Written
-// for this project from the callers in 002.
+// for this project from the callers in Brivelin.CyApp.
 using System;
 using System.Drawing;
 using System.Threading;

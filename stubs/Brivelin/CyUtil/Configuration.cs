@@ -1,6 +1,6 @@
 // Plain stand-in for the Brivelin.CyUtil configuration (not rebuilt): one XML file beside the
 // executable holds the program settings and the configuration categories, and every change to a
-// category is written back to it. Written for this project from the callers in 002.
+// category is written back to it. Written for this project from the callers in Brivelin.CyApp.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Plain stand-in for the Brivelin.CyUtil exception types (not rebuilt): each derives from its
-// System counterpart. Written for this project from the callers in 002.
+// System counterpart. Written for this project from the callers in Brivelin.CyApp.
 using System;
 
 namespace Brivelin.CyUtil

@@ -1,6 +1,6 @@
 // Plain stand-in for the Brivelin.CyUtil.IO file registry (not rebuilt): per file type the
 // registered loaders and writers, the supported extensions and a default folder. Written for
-// this project from the callers in 002.
+// this project from the callers in Brivelin.CyApp.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,6 @@
 // Plain stand-in for the Brivelin.CyUtil logger (not rebuilt): writes each entry as one line to
-// System.Diagnostics.Trace. Written for this project from the callers in 001 and 002.
+// System.Diagnostics.Trace. Written for this project from the callers in CyroLor and
+// Brivelin.CyApp.
 using System;
 using System.Diagnostics;
 

@@ -1,6 +1,6 @@
 // Plain stand-in for Brivelin.CyUtil.IO's named pipe (not rebuilt): carries text over
 // System.IO.Pipes (on Linux Mono makes the pipe a Unix socket). Written for this project from the
-// callers in 002.
+// callers in Brivelin.CyApp.
 using System;
 using System.IO;
 using System.IO.Pipes;

@@ -1,6 +1,6 @@
 // Plain stand-in for Brivelin.CyUtil.Update (not rebuilt): there is no update server, so no
 // update or news is ever found and the program is never asked to shut down. Written for this
-// project from the callers in 002.
+// project from the callers in Brivelin.CyApp.
 namespace Brivelin.CyUtil.Update
 {
     public class UpdateOptions

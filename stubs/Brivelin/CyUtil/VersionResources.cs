@@ -1,6 +1,6 @@
 // Plain stand-in for the Brivelin.CyUtil version resources (not rebuilt): the caption, icon,
 // background and training videos address come from the settings of GlobalConfig's file.
-// Written for this project from the callers in 002.
+// Written for this project from the callers in Brivelin.CyApp.
 using System;
 using System.Drawing;
 using System.IO;

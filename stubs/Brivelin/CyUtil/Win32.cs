@@ -1,6 +1,6 @@
-// Plain stand-in for Brivelin.CyUtil.Win32 (not rebuilt): the Windows calls 002 makes, done with
-// WinForms and the (Mono) registry instead of P/Invoke, so that they also work on Linux. Written
-// for this project from the callers in 002.
+// Plain stand-in for Brivelin.CyUtil.Win32 (not rebuilt): the Windows calls Brivelin.CyApp makes,
+// done with WinForms and the (Mono) registry instead of P/Invoke, so that they also work on Linux.
+// Written for this project from the callers in Brivelin.CyApp.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

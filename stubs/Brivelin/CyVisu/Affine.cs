@@ -1,5 +1,5 @@
 // Plain stand-in for the Brivelin.CyVisu.Public scene library (a renderer, not rebuilt): the affine
-// transform the stand-in scene nodes accumulate. Written for this project from 001's callers.
+// transform the stand-in scene nodes accumulate. Written for this project from CyroLor's callers.
 using System;
 using Brivelin.CyMath;
 

@@ -1,6 +1,6 @@
 // Plain stand-in for the Brivelin.CyVisu.Public scene library (a renderer, not rebuilt): its enums
-// and the picking event data. Only the values 001 and 002 use; written for this project from their
-// callers.
+// and the picking event data. Only the values CyroLor and Brivelin.CyApp use; written for this
+// project from their callers.
 using System;
 using Brivelin.CyMath;
 

@@ -1,5 +1,5 @@
 // Plain stand-in for Brivelin.CyVisu.Files (not rebuilt): the chunks of an object file and the
-// decoding of its info chunk. Written for this project from the callers in 002.
+// decoding of its info chunk. Written for this project from the callers in Brivelin.CyApp.
 using System;
 using System.Text;
 

@@ -1,5 +1,6 @@
-// Plain stand-in for the Brivelin.CyVisu.Public scene library (a renderer, not rebuilt): keeps a real
-// scene tree and draws nothing. Written for this project from 001's and 002's callers.
+// Plain stand-in for the Brivelin.CyVisu.Public scene library (a renderer, not rebuilt): keeps a
+// real scene tree and draws nothing. Written for this project from CyroLor's and Brivelin.CyApp's
+// callers.
 using System;
 using System.Collections.Generic;
 using Brivelin.CyMath;

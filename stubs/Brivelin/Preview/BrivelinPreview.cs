@@ -1,7 +1,7 @@
 // Plain stand-in for the Brivelin.Preview 3D viewer control (a renderer, not rebuilt): a WinForms
 // control that keeps a real scene tree, the camera and view settings and the measurements, and
 // draws nothing. Picking works on a fixed top-down view mapping (see MouseToWorld). Written for
-// this project from 001's callers.
+// this project from CyroLor's callers.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
