@@ -1782,14 +1782,7 @@ namespace CyroLor
 			// The window is removed from every list and from the viewer, so it leaves no undo
 			// entry.
 			this.Project.Windows.RemoveAt(curWindow.GroupObjId);
-			if (curWindow.ObjId == this.Project.AllObjects.Count - 1)
-			{
-				this.Project.AllObjects.RemoveAt(curWindow.ObjId);
-			}
-			else
-			{
-				curWindow.Deleted = true;
-			}
+			RemoveFromAllObjects(curWindow);
 			markArray.Remove(curWindow);
 			this.Project.SceneNodes[curWindow.ObjId] = null;
 
@@ -3761,18 +3754,27 @@ namespace CyroLor
 		}
 
 		/// <summary>
+		/// Removes an object's entry from AllObjects when it is the last one. An entry in the middle
+		/// is only marked deleted, so the objects after it keep the positions their ids index.
+		/// </summary>
+		private void RemoveFromAllObjects(SceneObject obj)
+		{
+			if (obj.ObjId == this.Project.AllObjects.Count - 1)
+			{
+				this.Project.AllObjects.RemoveAt(obj.ObjId);
+			}
+			else
+			{
+				obj.Deleted = true;
+			}
+		}
+
+		/// <summary>
 		/// Removes the current fitment completely from the project and the scene
 		/// </summary>
 		private void RemoveFitment()
 		{
-			if (curFitment.ObjId == this.Project.AllObjects.Count - 1)
-			{
-				this.Project.AllObjects.RemoveAt(curFitment.ObjId);
-			}
-			else
-			{
-				curFitment.Deleted = true;
-			}
+			RemoveFromAllObjects(curFitment);
 			this.Project.Fitments.RemoveAt(curFitment.GroupObjId);
 			p.DeleteObject(curFitment.SceneObj);
 			this.Project.SceneNodes[curFitment.ObjId] = null;
