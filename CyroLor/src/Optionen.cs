@@ -451,7 +451,7 @@ namespace CyroLor
 
             //Umrechnung in andere maßeinheiten
 
-            Faktor tF = Convert.ToBoolean((rbMassCm.Checked == true ? 1 : 0)) ? Faktor.cm : Convert.ToBoolean((rBMassMM.Checked == true ? 1 : 0)) ? Faktor.mm : Convert.ToBoolean((rbMassM.Checked == true ? 1 : 0)) ? Faktor.m : Convert.ToBoolean((rBMassInch.Checked == true ? 1 : 0)) ? Faktor.inch : (Faktor)(int)Util.Round(_cfg.Factor * 100, 0);
+            Faktor tF = Convert.ToBoolean(rbMassCm.Checked == true ? 1 : 0) ? Faktor.cm : Convert.ToBoolean(rBMassMM.Checked == true ? 1 : 0) ? Faktor.mm : Convert.ToBoolean(rbMassM.Checked == true ? 1 : 0) ? Faktor.m : Convert.ToBoolean(rBMassInch.Checked == true ? 1 : 0) ? Faktor.inch : (Faktor)(int)Util.Round(_cfg.Factor * 100, 0);
 
             // The snap radius is computed before Maximum changes so the old value is converted
             // from the previous unit.
