@@ -297,6 +297,17 @@ namespace Tests
             manager.ShowCeiling(false);
             AssertDropsChangeLook(0, 0);
             Assert.Equal(8, history.Count(h => h.StartsWith("AddUndoEntry") && h.Contains("Change")));
+
+            // A material from outside the catalogue is kept with its own path in the project file.
+            string outside = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "oak.mat");
+            File.Copy(CyroLorHost.Catalog(Path.Combine("Materials", "oak.mat")), outside);
+            Drop(outside, 1, 0);
+            manager.Project.Customer = new Customers();
+            manager.Project.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            manager.SaveProject();
+            Manager loaded = CyroLorHost.NewManagerOnForm();
+            loaded.LoadProject(manager.Project.FileName);
+            Assert.Same(SceneManager.FindMaterial(outside), ((SceneFitment)loaded.Project.Fitments[1]).SceneObj.GetChild(0).Material);
         }
 
         [Fact]
@@ -416,6 +427,10 @@ namespace Tests
             Assert.Equal(Math.Cos(Math.PI / 6) + Math.Sin(Math.PI / 6), table.SceneObj.GetWorldExtends().x, 6);
             Assert.Equal(1, table.WorldPosition.x, 6);
             Assert.Equal(3, history.Count(h => h == "AddUndoEntry Table - Rotate"));
+            // Written as XML and read into another fitment, the turn comes along.
+            SceneFitment copy = Insert("Table", -1, 0);
+            copy.ReadXml(table.WriteXml(new System.Xml.XmlDocument(), 0, ""));
+            Assert.Equal(210, copy.Rotation);
         }
 
         [Fact]
@@ -537,6 +552,9 @@ namespace Tests
             SceneGroup group = manager.CurGroup;
             Assert.Equal(new[] { chair, table }, group.Fitments);
             Assert.Same(group.SceneObj, chair.SceneObj.Parent);
+            // A part two levels down is found again by its index path, as a copy or a load finds it.
+            ISceneNode part = chair.SceneObj.GetChild(0);
+            Assert.Same(part, group.FindSub(group.GetSubIndicies(part)));
             Click(1, 0);
             Assert.Same(group, manager.CurFitment);
             manager.MoveFitment(0.5, 1, 0);

@@ -695,7 +695,8 @@ namespace CyroLor.SceneObjects
 		}
 
 		/// <summary>
-		/// Each entry is written as "&lt;indices&gt;SUB&lt;path relative to rootPath&gt;;SUBMAT".
+		/// Each entry is written as "&lt;indices&gt;SUB&lt;path relative to rootPath&gt;;SUBMAT"; a
+		/// file outside rootPath keeps its full path.
 		/// The reader splits on SUBMAT and then SUB.
 		/// </summary>
 		private void WriteChangedMaterials(ProjectData projectData)
@@ -714,7 +715,7 @@ namespace CyroLor.SceneObjects
 								projectData.AddData(iChildIndex, true);
 						}
 						projectData.FinishDataSection("SUB");
-						projectData.AddData(changedFiles[1].Remove(0, rootPath.Length + 1));
+						projectData.AddData(changedFiles[1].Replace(rootPath + Path.DirectorySeparatorChar, string.Empty));
 						projectData.FinishDataSection(";SUBMAT");
 					}
 				}
@@ -770,7 +771,7 @@ namespace CyroLor.SceneObjects
 
 				// The rotation is applied first and on its own, so the extent and position that
 				// follow refer to the turned object.
-				sub = xData.SelectSingleNode("lRotation");
+				sub = xData.SelectSingleNode("Rotation");
 				// Set the rotation (without anything else to ensure save rotation for 
 				// concave objects, which may get completly transformed in space)
 				if (sub != null)		Rotate(XmlConvert.ToSingle(sub.InnerText), true, Axis.z);
@@ -1017,7 +1018,7 @@ namespace CyroLor.SceneObjects
 						ISceneNode findSub = FindSub(iIndic);
 						//Load texture
 						if (!ChangeMaterial(findSub, child.SelectSingleNode("FullPath").InnerText))
-							if (!ChangeMaterial(findSub, child.SelectSingleNode("Name").InnerText))
+							if (!ChangeMaterial(findSub, child.SelectSingleNode("Path").InnerText))
 								if (Globals.IsDebug)
 									MessageBox.Show("Could not find texture: " + child.SelectSingleNode("FullPath").InnerText);
 					}
@@ -1424,12 +1425,12 @@ namespace CyroLor.SceneObjects
 							matFileName = Path.Combine(rootPath, matFileName);
 						}
 						else
-							matFileName = curTexDir + "\\" + Path.GetFileName(matFileName);
+							matFileName = curMatDir + Path.DirectorySeparatorChar + Path.GetFileName(matFileName);
 					}
 				}
 				catch
 				{
-					matFileName = curTexDir + "\\" + Path.GetFileName(matFileName);
+					matFileName = curMatDir + Path.DirectorySeparatorChar + Path.GetFileName(matFileName);
 				}
 				if (!File.Exists(matFileName))
 					return false;
@@ -1469,7 +1470,7 @@ namespace CyroLor.SceneObjects
 			}
 			// traverse the tree and find the material sub
 			ISceneNode beamName = sceneObj.GetChild(index[index.Length - 1]);
-			for (int i = index.Length - 2; i > 0; i--)
+			for (int i = index.Length - 2; i >= 0; i--)
 			{
 				beamName = beamName.GetChild(index[i]);
 			}
