@@ -59,7 +59,6 @@ namespace Tests
             string[] paths = { config.CatalogPath, "Objects", "Textures", "Materials", "AEC" };
             Manager manager = new Manager(config, preview, paths);
             manager.UnRedoChanged += delegate { };
-            manager.LoadingFinished += delegate { };
             return manager;
         }
 

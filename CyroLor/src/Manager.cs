@@ -2539,7 +2539,8 @@ namespace CyroLor
 			finally
 			{
 				// This runs on success and on failure alike and reports which it was.
-				LoadingFinished(this, new LoadingFinishedEventArgs(loaded ? LoadingFinishState.Ok : LoadingFinishState.Failure, ResourceHelper.GetString("rsProjectLoaded")));
+				if (LoadingFinished != null)
+					LoadingFinished(this, new LoadingFinishedEventArgs(loaded ? LoadingFinishState.Ok : LoadingFinishState.Failure, ResourceHelper.GetString("rsProjectLoaded")));
 			}
 		}
 
