@@ -107,6 +107,10 @@ namespace CyroLor.SceneObjects
                 f_Floor = new SceneFloor(roomComponents[0]);
             }
 
+            // The name follows the floor section; the "Empty" story has neither.
+            if (roomComponents.Count > 1)
+                f_Name = roomComponents[1].Split(';')[0];
+
             return string.Empty;
         }
     }
