@@ -41,9 +41,9 @@ namespace CyroLor.SceneObjects
                 for (int point = 0; point < m_pointsChassis[chassis].Length; point++)
                 {
                     // Write Point x,y,z of the current chassis
-                    projectData.AddData(m_pointsChassis[chassis][point][0].ToString(), true);
-                    projectData.AddData(m_pointsChassis[chassis][point][1].ToString(), true);
-                    projectData.AddData(m_pointsChassis[chassis][point][2].ToString(), true);
+                    projectData.AddData(m_pointsChassis[chassis][point][0], true);
+                    projectData.AddData(m_pointsChassis[chassis][point][1], true);
+                    projectData.AddData(m_pointsChassis[chassis][point][2], true);
                     projectData.FinishDataSection("POINT");
                 }
 
