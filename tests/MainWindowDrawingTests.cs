@@ -642,6 +642,8 @@ namespace Tests
             MDIChild view = host.ActiveView;
             var calls = new List<Tuple<string, IView, Guid>>();
             ToolsData button = PlugInTool(calls, "Plug-in button", ToolsData.TypeOfTool.ButtonTool);
+            // A tool without a valid image is added all the same, and so are the tools after it.
+            button.ToolImageIndex = -1;
             button.ToolRightClickHandler = (v, parent) => calls.Add(Tuple.Create("Plug-in button right", v, parent));
             ToolsData entry = PlugInTool(calls, "Plug-in entry", ToolsData.TypeOfTool.ButtonTool);
             ToolsData popup = PlugInTool(calls, "Plug-in popup", ToolsData.TypeOfTool.PopupMenuTool, entry);

@@ -221,9 +221,9 @@ namespace Brivelin.CyApp
         /// </summary>
         public void ToolbarAddTool(Brivelin.CyCore.ApplicationToolbars toolBar, List<Image> toolImages, Brivelin.CyCore.PlugIn.ToolsData toolDescriptor, int position)
         {
-            // Every tool needs at least one image because toolImages[0] becomes the tool's own
-            // icon; an empty list is rejected before any toolbar update begins.
-            if (toolImages.Count == 0)
+            // toolImages[0], where given, becomes the tool's own icon; a tool without one shows
+            // no image. A missing list is rejected before any toolbar update begins.
+            if (toolImages == null)
                 throw new Brivelin.CyUtil.BaseArgumentNullException("toolImages");
 
             if (toolDescriptor == null)
@@ -277,7 +277,7 @@ namespace Brivelin.CyApp
                 if (newTool == null)
                     return;
 
-                appearance.Image = toolImages[0];
+                appearance.Image = toolImages.Count > 0 ? toolImages[0] : null;
                 newTool.SharedProps.AppearancesSmall.Appearance = appearance;
                 newTool.SharedProps.Caption = toolDescriptor.ToolName;
                 newTool.SharedProps.CustomizerCaption = toolDescriptor.ToolName;
