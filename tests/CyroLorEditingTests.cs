@@ -88,6 +88,20 @@ namespace Tests
             manager.InsertRoom(RoomType.Rectangle);
         }
 
+        /// <summary>
+        /// Saves the project into a new temporary file and loads that into a new Manager, which is
+        /// returned.
+        /// </summary>
+        private Manager SavedAndLoaded()
+        {
+            manager.Project.Customer = new Customers();
+            manager.Project.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            manager.SaveProject();
+            Manager loaded = CyroLorHost.NewManagerOnForm();
+            loaded.LoadProject(manager.Project.FileName);
+            return loaded;
+        }
+
         private SceneWall Wall(int index)
         {
             return (SceneWall)manager.Project.Walls[index];
@@ -216,11 +230,7 @@ namespace Tests
             Assert.Equal(0, table.SceneObj.WorldBounds.BoxMin.z, 6);
             Assert.Equal("AddUndoEntry Table - Insert", history.Last());
 
-            manager.Project.Customer = new Customers();
-            manager.Project.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            manager.SaveProject();
-            Manager loaded = CyroLorHost.NewManagerOnForm();
-            loaded.LoadProject(manager.Project.FileName);
+            Manager loaded = SavedAndLoaded();
             Assert.Equal(Round(table.WorldPosition), Round(((SceneFitment)loaded.Project.Fitments[1]).WorldPosition));
             // Loaded with another catalogue that lacks the model, the fitment keeps the file it was
             // found in.
@@ -302,11 +312,7 @@ namespace Tests
             string outside = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "oak.mat");
             File.Copy(CyroLorHost.Catalog(Path.Combine("Materials", "oak.mat")), outside);
             Drop(outside, 1, 0);
-            manager.Project.Customer = new Customers();
-            manager.Project.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            manager.SaveProject();
-            Manager loaded = CyroLorHost.NewManagerOnForm();
-            loaded.LoadProject(manager.Project.FileName);
+            Manager loaded = SavedAndLoaded();
             Assert.Same(SceneManager.FindMaterial(outside), ((SceneFitment)loaded.Project.Fitments[1]).SceneObj.GetChild(0).Material);
         }
 
@@ -592,11 +598,7 @@ namespace Tests
             Assert.Equal(2, manager.Preview.MeasurementCount);
             Assert.Equal("AddUndoEntry Base area - Delete measurement", history.Last());
 
-            manager.Project.Customer = new Customers();
-            manager.Project.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            manager.SaveProject();
-            Manager loaded = CyroLorHost.NewManagerOnForm();
-            loaded.LoadProject(manager.Project.FileName);
+            Manager loaded = SavedAndLoaded();
 
             Assert.Equal(2, loaded.Preview.MeasurementCount);
             ISceneNode node1 = null, node2 = null;
@@ -618,11 +620,7 @@ namespace Tests
             Assert.Equal(new[] { "outerwall.png", "outerwall.png", "wood.png", "wood.png" }, faces(manager).Take(4));
             Assert.Equal("wall.png", faces(manager)[6]);
 
-            manager.Project.Customer = new Customers();
-            manager.Project.FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            manager.SaveProject();
-            Manager loaded = CyroLorHost.NewManagerOnForm();
-            loaded.LoadProject(manager.Project.FileName);
+            Manager loaded = SavedAndLoaded();
 
             Assert.Equal(faces(manager), faces(loaded));
         }
